@@ -1,0 +1,24 @@
+using System.Windows.Forms;
+using ZenvoTor;
+
+namespace AssemblyAttributes
+{
+	internal class CsvFilePicker
+	{
+		/// <summary>
+		/// Shows the export dialog seeded with the current path and writes the chosen CSV path back
+		/// through fileName.
+		/// </summary>
+		public static void PickCsvFile(ref string fileName)
+		{
+			CommuneExportDialog dlgPccccr = new CommuneExportDialog(fileName);
+			DialogResult dialogResult = dlgPccccr.ShowDialog();
+			// The dialog result is not checked; only FileCSV decides the outcome, and an empty one
+			// clears fileName.
+			if (dlgPccccr.FileCSV != "")
+				fileName = dlgPccccr.FileCSV;
+			else
+				fileName = "";
+		}
+	}
+}

@@ -1,0 +1,85 @@
+using System;
+using System.Diagnostics;
+
+namespace Holders
+{
+	public sealed class ActivationClient : IDisposable
+	{
+		/// <summary>
+		/// Hiding these fields from debugger variable windows keeps the address and keys out of
+		/// casual inspection during debugging sessions.
+		/// </summary>
+		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
+		private string postUrl;
+
+		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
+		private string activationKey;
+
+		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
+		private string secretKey;
+
+		private bool disposed;
+
+		public string PostURL
+		{
+			get
+			{
+				return postUrl;
+			}
+			set
+			{
+				postUrl = value;
+			}
+		}
+
+		public string ActivationKey
+		{
+			get
+			{
+				return activationKey;
+			}
+			set
+			{
+				activationKey = value;
+			}
+		}
+
+		public string SecretKey
+		{
+			get
+			{
+				return secretKey;
+			}
+			set
+			{
+				secretKey = value;
+			}
+		}
+
+		public ActivationClient()
+		{
+			disposed = ConfigReader.c1c9387ccf16298fbcc69b1428fc4c7fd(464) != 0;
+		}
+
+		public void Dispose()
+		{
+			// The flag passed is computed from a lookup at run time rather than given as a
+			// literal.
+			Dispose2(ConfigReader.c1c9387ccf16298fbcc69b1428fc4c7fd(456) != 0);
+			InstanceHolder043.ca1ad60e5518c50817c9748ccccb32346(this);
+		}
+
+		/// <summary>
+		/// Once disposed is set, later calls return immediately, so repeated Dispose calls do
+		/// nothing further here.
+		/// </summary>
+		protected void Dispose2(bool disposing)
+		{
+			if (disposed)
+			{
+				return;
+			}
+			disposed = ConfigReader.c1c9387ccf16298fbcc69b1428fc4c7fd(460) != 0;
+		}
+	}
+}

@@ -1,0 +1,15 @@
+namespace Activation {
+
+/// <summary>
+/// Implementations send a licence action to the activation service and return its response.
+/// </summary>
+public interface IRequestExecutor
+{
+    /// <summary>
+    /// Optional parameter defaults are bound at the call site, so changing GET recompiles callers.
+    /// </summary>
+    ApiResponse Execute(LicenseAction action, RequestOptions options, global::RestSharp.Method method = global::RestSharp.Method.GET);
+    global::System.Threading.Tasks.Task<ApiResponse> ExecuteAsync(LicenseAction action, RequestOptions options, global::RestSharp.Method method = global::RestSharp.Method.GET);
+}
+;
+}
