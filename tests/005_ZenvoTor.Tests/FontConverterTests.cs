@@ -1,0 +1,11 @@
+using Xunit;
+using ZenvoTor;
+
+namespace ZenvoTor.Tests
+{
+	public class FontConverterTests
+	{
+		[Fact]
+		public void Placeholder() { Assert.NotNull(typeof(FontConverter)); }
+	}
+}
