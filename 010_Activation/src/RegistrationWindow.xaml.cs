@@ -245,25 +245,25 @@ namespace Activation
             if ((int)confirm == FeatureFlags.GetInt(380))
             {
                 ActivationClient client = new ActivationClient();
-                client.BaseUrl = this.m_serverUrl;
-                client.AppId = this.m_appId;
-                client.AppKey = this.m_appKey;
+                client.PostURL = this.m_serverUrl;
+                client.ActivationKey = this.m_appId;
+                client.SecretKey = this.m_appKey;
                 IRequestExecutor executor = ActivationExtensions.CreateSession(client);
 
                 RequestOptions request = new RequestOptions();
                 request.Email = this.EmailTextBox.Text.Trim();
-                request.RegisterCode = this.m_pwd;
-                request.UserName = this.NameTextBox.Text.Trim();
+                request.Notes = this.m_pwd;
+                request.CustomerName = this.NameTextBox.Text.Trim();
                 request.Company = this.CompanyTextBox.Text.Trim();
-                request.State = FeatureFlags.GetInt(384);
-                // CreateTime and UpdateTime each read the clock separately, so they can differ
+                request.MaxActivations = FeatureFlags.GetInt(384);
+                // StartDate and EndDate each read the clock separately, so they can differ
                 // slightly.
                 now = DateTime.Now;
-                request.CreateTime = DateConverter.Convert(ref now);
+                request.StartDate = DateConverter.Convert(ref now);
                 now = DateTime.Now;
-                request.UpdateTime = DateConverter.Convert(ref now);
-                request.ExpireTime = this.m_onlineTime;
-                request.ProductName = productName;
+                request.EndDate = DateConverter.Convert(ref now);
+                request.ExpiryDate = this.m_onlineTime;
+                request.ProductCode = productName;
                 request.Phone = this.PhoneTextBox.Text.Trim();
 
                 ApiResponse response = executor.Execute((LicenseAction)FeatureFlags.GetInt(388), request, (Method)FeatureFlags.GetInt(392));

@@ -1,0 +1,16 @@
+namespace App.Singletons
+{
+    /// <summary>
+    /// The licence server's reply: its result ("success" or "error") and message.
+    /// </summary>
+    public sealed class LicenseResponse
+    {
+        public string Result { get; set; }
+        public string Message { get; set; }
+
+        public bool Success
+        {
+            get { return Result == "success"; }
+        }
+    }
+}
