@@ -13,8 +13,8 @@ namespace Activation
     public sealed partial class ActivationWindow : Window
     {
         /// <summary>
-        /// These three are read once in the constructor and sent as the session's product name,
-        /// version and edition on every request.
+        /// These three are read once in the constructor and sent as the session's address,
+        /// activation key and secret key on every request.
         /// </summary>
         private readonly string l_SKey;
         private readonly string l_SQKey;
@@ -260,9 +260,9 @@ namespace Activation
                 if (dialogResult == MessageBoxResult.OK)
                 {
                     var session = new ActivationSession();
-                    session.ProductName = l_SKey;
-                    session.ProductVersion = l_SQKey;
-                    session.ProductEdition = l_ZEQKey;
+                    session.PostURL = l_SKey;
+                    session.ActivationKey = l_SQKey;
+                    session.SecretKey = l_ZEQKey;
                     var executor = ActivationExtensions.CreateActivation(session);
                     var options = new RequestOptions();
                     options.Email = EmailBox.Text.Trim();
