@@ -50,20 +50,20 @@ namespace Activation
             if (this.Configuration == null)
                 throw new InvalidOperationException("HttpConfig 是Null值，不能执行有效Http服务方法！");
 
-            if (string.IsNullOrEmpty(this.Configuration.Web))
+            if (string.IsNullOrEmpty(this.Configuration.PostURL))
                 throw new InvalidOperationException("HttpConfig.Web值不能是空Null值，无法执行有效Http服务方法！");
 
             // Register authenticates with Cookie while every other request model uses SKey, so
             // each check applies to just one side; a Register call never needs SKey and vice
             // versa.
-            if (method == RequestModel.Register && string.IsNullOrEmpty(this.Configuration.Cookie))
+            if (method == RequestModel.Register && string.IsNullOrEmpty(this.Configuration.SecretKey))
                 throw new InvalidOperationException("HttpConfig.Cookie值不能是空Null值，无法执行有效Http服务方法！");
 
-            if (method != RequestModel.Register && string.IsNullOrEmpty(this.Configuration.SKey))
+            if (method != RequestModel.Register && string.IsNullOrEmpty(this.Configuration.ActivationKey))
                 throw new InvalidOperationException("HttpConfig.SKey值不能是空Null值，无法执行有效Http服务方法！");
 
             //构建RestClient
-            RestClient client = new RestClient(this.Configuration.Web);
+            RestClient client = new RestClient(this.Configuration.PostURL);
             //构造RestRequest
             RestRequest req = new RestRequest();
             req.Method = httpMethod;
@@ -73,7 +73,7 @@ namespace Activation
             // Deactivate passes every configuration check and is rejected only here, after the
             // client and request are built.
             if (method == RequestModel.Deactivate)
-                throw new ApiException("请求方法目前无法支持（目前只支持Post & GET协议）！");
+                throw new OperationException("请求方法目前无法支持（目前只支持Post & GET协议）！");
 
             //发送请求
             IRestResponse resp;
@@ -93,7 +93,7 @@ namespace Activation
                     // "key" first; either way an empty MachineCode throws before anything is sent.
                     if (string.IsNullOrEmpty(httpRequest.MachineCode))
                         throw new ArgumentException("MachineCode值不能为空！");
-                    req.AddOrUpdateParameter("key", this.Configuration.SKey);
+                    req.AddOrUpdateParameter("key", this.Configuration.ActivationKey);
                     if (!string.IsNullOrEmpty(httpRequest.ProductCode))
                         req.AddOrUpdateParameter("productCode", httpRequest.ProductCode);
                     req.AddOrUpdateParameter("machineCode", httpRequest.MachineCode);
@@ -107,7 +107,7 @@ namespace Activation
                         req.AddOrUpdateParameter("serialNumber", httpRequest.SerialNumber);
                     break;
                 case RequestModel.Verify:
-                    req.AddOrUpdateParameter("key", this.Configuration.SKey);
+                    req.AddOrUpdateParameter("key", this.Configuration.ActivationKey);
                     if (string.IsNullOrEmpty(httpRequest.MachineCode))
                         throw new ArgumentException("MachineCode值不能为空！");
                     if (!string.IsNullOrEmpty(httpRequest.ProductCode))
@@ -125,7 +125,7 @@ namespace Activation
                 // Query never sends machineCode, so an empty MachineCode is accepted for this
                 // model.
                 case RequestModel.Query:
-                    req.AddOrUpdateParameter("key", this.Configuration.SKey);
+                    req.AddOrUpdateParameter("key", this.Configuration.ActivationKey);
                     if (!string.IsNullOrEmpty(httpRequest.ProductCode))
                         req.AddOrUpdateParameter("productCode", httpRequest.ProductCode);
                     if (!string.IsNullOrEmpty(httpRequest.UserName))
@@ -140,7 +140,7 @@ namespace Activation
                 case RequestModel.Register:
                     // The "key" parameter carries Cookie for Register instead of SKey, matching
                     // the precondition checked above.
-                    req.AddOrUpdateParameter("key", this.Configuration.Cookie);
+                    req.AddOrUpdateParameter("key", this.Configuration.SecretKey);
                     // The three dates are always sent for Register, formatted as year-month-day,
                     // e.g. 2024-03-05; a default DateTime goes out as 0001-01-01.
                     req.AddOrUpdateParameter("startDate", httpRequest.StartDate.ToString("yyyy-MM-dd"));

@@ -265,22 +265,22 @@ namespace Activation
                 if ((int)MessageBox.Show(MessageCatalog.GetString(2245), strTitle, (MessageBoxButton)FeatureFlags.GetInt32(372), (MessageBoxImage)FeatureFlags.GetInt32(376)) == FeatureFlags.GetInt32(380))
                 {
                     ActivationClient activationClient = new ActivationClient();
-                    activationClient.ServerName = strServerName;
-                    activationClient.UserName = strRegUserName;
-                    activationClient.UserDept = strRegUserDept;
+                    activationClient.PostURL = strServerName;
+                    activationClient.ActivationKey = strRegUserName;
+                    activationClient.SecretKey = strRegUserDept;
                     IRequestSender requestSender = ClientFactory.CreateSession(activationClient);
 
                     RequestOptions request = new RequestOptions();
-                    request.Department = thirdTextBox.Text.Trim();
-                    request.AuthKey = strAuthKey;
+                    request.Organization = thirdTextBox.Text.Trim();
+                    request.MachineCode = strAuthKey;
                     request.UserName = firstTextBox.Text.Trim();
-                    request.Password = secondTextBox.Text.Trim();
-                    request.Status = FeatureFlags.GetInt32(384);
-                    request.RegisterDate = DateTime.Now.Date;
+                    request.SerialNumber = secondTextBox.Text.Trim();
+                    request.MaxCount = FeatureFlags.GetInt32(384);
+                    request.IssueDate = DateTime.Now.Date;
                     request.StartDate = DateTime.Now.Date;
-                    request.ExpireDate = this.CustomOKTime;
-                    request.ServerType = strServerType;
-                    request.InstallInfo = fourthTextBox.Text.Trim();
+                    request.EndDate = this.CustomOKTime;
+                    request.ProductCode = strServerType;
+                    request.Remark = fourthTextBox.Text.Trim();
 
                     // On success this returns before Close, so the dialog stays open after the
                     // confirmation message.
