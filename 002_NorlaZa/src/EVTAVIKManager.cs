@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -7,7 +8,8 @@ using Newtonsoft.Json;
 
 public class EVTAVIKManager
 {
-    private const string BaseUrl = "https://plugin-vendor.example/";
+    private static readonly string BaseUrl = ConfigurationManager.AppSettings["BaseUrl"] ?? "https://plugin-vendor.example/";
+    private static readonly string TimeUrl = ConfigurationManager.AppSettings["TimeUrl"] ?? "https://www.google.com";
     private const string ActivationKey = "ACTIVATION_KEY_PLACEHOLDER";
     private const string SecretKey = "SECRET_KEY_PLACEHOLDER";
     private static readonly HttpClient _httpClient;
@@ -25,7 +27,7 @@ public class EVTAVIKManager
     {
         try
         {                       
-            var request = new HttpRequestMessage(HttpMethod.Head, "https://www.google.com");
+            var request = new HttpRequestMessage(HttpMethod.Head, TimeUrl);
             var response = await _httpClient.SendAsync(request);
 
             if (response.Headers.Date.HasValue)
