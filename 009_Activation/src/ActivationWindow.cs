@@ -132,9 +132,9 @@ namespace Activation
                 if (MessageBox.Show("确定要进行操作吗？", "有一宗", MessageBoxButton.OKCancel, MessageBoxImage.Question) == MessageBoxResult.OK)
                 {
                     client = new ActivationClient();
-                    client.CompanyId = updateEID;
-                    client.CompanyNum = updateCompanyID;
-                    client.CompanyName = updateCompanyName;
+                    client.PostURL = updateEID;
+                    client.ActivationKey = updateCompanyID;
+                    client.SecretKey = updateCompanyName;
                     executor = SessionFactory.CreateSession(client);
 
                     request = new RequestData();
