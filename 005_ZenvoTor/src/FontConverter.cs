@@ -12,16 +12,21 @@ namespace ZenvoTor
         /// arrTCVN3Chars and arrVNIChars, so every conversion looks up an index in one table and
         /// reads the other at that index.
         /// </summary>
-        private static Char[] arrUniChars = { '\x0e1','\x0e0','ả','ã','ạ','\x0e2','\x0e4','ấ','ầ','ầ','ả','ẫ','\x0e9','\x0e8','ẻ','ẽ','ẹ','\x0ea','ế','ề','ể','ễ','ệ','ó','ò','ỏ','õ','ọ','ô','ơ','ố','ồ','ổ','ỗ','ộ','ớ','ờ','ở','ỡ','ợ','\x0ed','ì','ỉ','ĩ','ị','ú','ù','ủ','ũ','ụ','ư','ứ','ừ','ử','ữ','ự','ý','ỳ','ỷ','ỹ','ỵ','Đ','đ','Ð','\x0e1','à','ả','ã','ạ','Ạ','Ả','Ã','Â','Ậ','Ầ','Ẩ','Ẫ','á','É','È','Ẻ','Ẽ','Ẹ','Ê','Ế','Ề','Ể','Ễ','Ệ','Ó','Ò','Ỏ','Õ','Ọ','Ơ','Ợ','Ớ','Ờ','Ở','Ỡ','Í','Ì','Ỉ','Ĩ','Ị','Ư','Ự','Ừ','Ử','Ữ','Ự','Ý','Ỳ','Ỷ','Ỹ','Ỵ','Ô','Ố','Ồ','Ổ','Ộ','Ô','\x0e9','\x0e8','ẻ','ẽ','ẹ','ê','ế','ề','ể','ễ','ệ','Đ','đ','ư','ứ','ừ','ử','ữ','ự' };
-        private static Char[] arrTCVN3Chars = { '\x0b9','\x0b8','¶','·','¹','\x0a8','\x0a9','Ê','Ç','Ç','¶','§','\x0cb','\x0cc','Ð','?','Ñ','\x0ca','Ë','Ì','Î','Ï','Õ','\x0d2','\x0d3','Ò','Ô','Ó','\x0d4','?','Ö','×','Ù','?','Ø','\x0dd','Ý','Þ','ß','á','\x0d6','ã','ä','å','æ','è','é','ç','í','õ','Ü','ó','ò','ô','ø','õ','ö','÷','ù','ú','ü','ý','þ','«','»','Ý','\x0b9','µ','¸','¶','¹','¡','¢','£','¤','¥','¦','§','¨','\x0ae','\x0a9','\x0aa','«','¬','\x0ad','¯','°','±','²','³','·','\x0b8','¢','£','¤','¥','¦','\x0e1','\x0e2','©','\x0ae','\x0ad','¯','°','\x0b1','´','¸','·','¹','÷','ó','ä','õ','å','\x0da','¬','\x0e0','è','\x0e3','\x0e6','¢','ï','£' };
-        private static Char[] arrTCVN3ExtChars;
+        private static Char[] arrUniChars = { 'á','à','ả','ã','ạ','â','ă','ấ','ầ','ẩ','ẫ','ậ','é','è','ẻ','ẽ','ẹ','ê','ế','ề','ể','ễ','ệ','ó','ò','ỏ','õ','ọ','ô','ơ','ố','ồ','ổ','ỗ','ộ','ớ','ờ','ở','ỡ','ợ','í','ì','ỉ','ĩ','ị','ú','ù','ủ','ũ','ụ','ư','ứ','ừ','ử','ữ','ự','ý','ỳ','ỷ','ỹ','ỵ','Đ','đ','ắ','ằ','ẳ','ẵ','ặ','Ă','Â','Ê','Ô','Ơ','Ư','Á','À','Ả','Ã','Ạ','Ắ','Ằ','Ẳ','Ẵ','Ặ','Ấ','Ầ','Ẩ','Ẫ','Ậ','É','È','Ẻ','Ẽ','Ẹ','Ế','Ề','Ể','Ễ','Ệ','Ó','Ò','Ỏ','Õ','Ọ','Ố','Ồ','Ổ','Ỗ','Ộ','Ớ','Ờ','Ở','Ỡ','Ợ','Í','Ì','Ỉ','Ĩ','Ị','Ú','Ù','Ủ','Ũ','Ụ','Ứ','Ừ','Ử','Ữ','Ự','Ý','Ỳ','Ỷ','Ỹ','Ỵ' };
+        private static Char[] arrTCVN3Chars = { '¸','µ','¶','·','¹','©','¨','Ê','Ç','È','É','Ë','Ð','Ì','Î','Ï','Ñ','ª','Õ','Ò','Ó','Ô','Ö','ã','ß','á','â','ä','«','¬','è','å','æ','ç','é','í','ê','ë','ì','î','Ý','×','Ø','Ü','Þ','ó','ï','ñ','ò','ô','\x0ad','ø','õ','ö','÷','ù','ý','ú','û','ü','þ','§','®','¾','»','¼','½','Æ','¡','¢','£','¤','¥','¦' };
+        /// <summary>
+        /// TCVN3 (ABC) has no codes of its own for capitals with tone marks: its capital fonts show
+        /// them with the small letters' codes. Those codes stand here for the Unicode entries past
+        /// the main table, so TcvnToUni gives them back as small letters.
+        /// </summary>
+        private static Char[] arrTCVN3ExtChars = { '¸','µ','¶','·','¹','¾','»','¼','½','Æ','Ê','Ç','È','É','Ë','Ð','Ì','Î','Ï','Ñ','Õ','Ò','Ó','Ô','Ö','ã','ß','á','â','ä','è','å','æ','ç','é','í','ê','ë','ì','î','Ý','×','Ø','Ü','Þ','ó','ï','ñ','ò','ô','ø','õ','ö','÷','ù','ý','ú','û','ü','þ' };
         /// <summary>
         /// VNI writes one letter as one or two characters, so entries are strings. VniToUni and
         /// VniToTcvn try a two-character match before a one-character match.
         /// </summary>
-        private static String[] arrVNIChars = { "ù","ø","û","ü","ú","ap","aù","aï","áõ","áû","aû","aõ","eø","eù","eû","eü","eï","eâ","eá","eà","eá","eõ","eñ","oï","oø","oû","oõ","où","ä","õ","oâ","oá","oà","oã","oâ","où","oô","oå","oï","oå","iø","iù","iû","iõ","iú","uï","uø","uû","uõ","uú","uô","uâ","uù","uö","uå","uï","yø","yù","yû","yõ","yú","?","BD","T","aø","anh","aû","aõ","aï","AÏ","AÛ","ACirc","A1","A2","A3","A4","a9","AÙ","AØ","AÛ","AÕ","AÏ","Eû","EÛ","EÙ","EÛ","EÕ","EÏ","OÙ","OØ","OÛ","OÕ","OÏ","OÛ","I","Ï","Ù","I","Ú","Ö","Õ","Ü","Ó","äö","Oâ","OÙ","OÚ","OÛ","OÜ","OÏ","?","äö","e9","e8","eû","eõ","eï","e2","eá","eà","eâ","eã","eä","Ño","äö","o3","o1","o7","o5","o5","u2","u3","u5","u9","u7","u2","yù","yø","yû","yõ","yï" };
-        private static Char[] arrVNIMarkChars;
-        private static Char[] arrVNIBaseChars;
+        private static String[] arrVNIChars = { "aù","aø","aû","aõ","aï","aâ","aê","aá","aà","aå","aã","aä","eù","eø","eû","eõ","eï","eâ","eá","eà","eå","eã","eä","où","oø","oû","oõ","oï","oâ","ô","oá","oà","oå","oã","oä","ôù","ôø","ôû","ôõ","ôï","í","ì","æ","ó","ò","uù","uø","uû","uõ","uï","ö","öù","öø","öû","öõ","öï","yù","yø","yû","yõ","î","Ñ","ñ","aé","aè","aú","aü","aë","AÊ","AÂ","EÂ","OÂ","Ô","Ö","AÙ","AØ","AÛ","AÕ","AÏ","AÉ","AÈ","AÚ","AÜ","AË","AÁ","AÀ","AÅ","AÃ","AÄ","EÙ","EØ","EÛ","EÕ","EÏ","EÁ","EÀ","EÅ","EÃ","EÄ","OÙ","OØ","OÛ","OÕ","OÏ","OÁ","OÀ","OÅ","OÃ","OÄ","ÔÙ","ÔØ","ÔÛ","ÔÕ","ÔÏ","Í","Ì","Æ","Ó","Ò","UÙ","UØ","UÛ","UÕ","UÏ","ÖÙ","ÖØ","ÖÛ","ÖÕ","ÖÏ","YÙ","YØ","YÛ","YÕ","Î" };
+        private static Char[] arrVNIMarkChars = { 'í','ì','æ','ó','ò','î','Ñ','ñ','Í','Ì','Æ','Ó','Ò','Î' };
+        private static Char[] arrVNIBaseChars = { 'a','e','o','u','y','A','E','O','U','Y','ô','ö','Ô','Ö' };
         private static Dictionary<Char, int> dicUni, dicTcvn3, dicTcvn3Ext;
         private static Dictionary<String, int> dicVni;
         private static Dictionary<Char, int> dicVniMark;
@@ -311,8 +316,8 @@ namespace ZenvoTor
                 {
                     int index = dicUni[c];
                     // Indices beyond the main TCVN3 table read the extension table at an offset.
-                    // For example, with LenTcvn3 = 120, index 123 reads arrTCVN3ExtChars[3].
-                    if (index > LenTcvn3)
+                    // For example, with LenTcvn3 = 74, index 74 reads arrTCVN3ExtChars[0].
+                    if (index >= LenTcvn3)
                     {
                         s += arrTCVN3ExtChars[index - LenTcvn3];
                     }
@@ -449,7 +454,7 @@ namespace ZenvoTor
                                 // The mark's VNI index selects the TCVN3 character, which is
                                 // appended after the unchanged base letter.
                                 int index = dicVni[cnext.ToString()];
-                                if (index > LenTcvn3) s += c.ToString() + arrTCVN3ExtChars[index - LenTcvn3];
+                                if (index >= LenTcvn3) s += c.ToString() + arrTCVN3ExtChars[index - LenTcvn3];
                                 else s += c.ToString() + arrTCVN3Chars[index];
 
                                 i += 2;
@@ -461,7 +466,7 @@ namespace ZenvoTor
                                 if (sVni.Contains(sC))
                                 {
                                     int indexsC = dicVni[sC];
-                                    if (indexsC > LenTcvn3) s += arrTCVN3ExtChars[indexsC - LenTcvn3];
+                                    if (indexsC >= LenTcvn3) s += arrTCVN3ExtChars[indexsC - LenTcvn3];
                                     else s += arrTCVN3Chars[indexsC];
 
                                     i += 2;
@@ -471,7 +476,7 @@ namespace ZenvoTor
                                     if (sVni.Contains(sTemp))
                                     {
                                         int indexsTemp = dicVni[sTemp];
-                                        if (indexsTemp > LenTcvn3) s += arrTCVN3ExtChars[indexsTemp - LenTcvn3];
+                                        if (indexsTemp >= LenTcvn3) s += arrTCVN3ExtChars[indexsTemp - LenTcvn3];
                                         else s += arrTCVN3Chars[indexsTemp];
                                     }
                                     else s += sTemp;
@@ -493,7 +498,7 @@ namespace ZenvoTor
                             x = String.Empty;
                         }
                         int index = dicVni[c.ToString()];
-                        if (index > LenTcvn3) s += arrTCVN3ExtChars[index - LenTcvn3];
+                        if (index >= LenTcvn3) s += arrTCVN3ExtChars[index - LenTcvn3];
                         else s += arrTCVN3Chars[index];
 
                         i += 1;//bo qua va chuyen nhay sang ky tu tiep
@@ -505,7 +510,7 @@ namespace ZenvoTor
                             if (sVni.Contains(x))
                             {
                                 int indexx = dicVni[x];
-                                if (indexx > LenTcvn3) s += arrTCVN3ExtChars[indexx - LenTcvn3];
+                                if (indexx >= LenTcvn3) s += arrTCVN3ExtChars[indexx - LenTcvn3];
                                 else s += arrTCVN3Chars[indexx];
                             }
                             else s += x;
