@@ -53,8 +53,8 @@ namespace Activation
             if (string.IsNullOrEmpty(this.Configuration.PostURL))
                 throw new InvalidOperationException("HttpConfig.Web值不能是空Null值，无法执行有效Http服务方法！");
 
-            // Register authenticates with Cookie while every other request model uses SKey, so
-            // each check applies to just one side; a Register call never needs SKey and vice
+            // Register authenticates with SecretKey while every other request model uses ActivationKey, so
+            // each check applies to just one side; a Register call never needs ActivationKey and vice
             // versa.
             if (method == RequestModel.Register && string.IsNullOrEmpty(this.Configuration.SecretKey))
                 throw new InvalidOperationException("HttpConfig.Cookie值不能是空Null值，无法执行有效Http服务方法！");
@@ -138,7 +138,7 @@ namespace Activation
                         req.AddOrUpdateParameter("serialNumber", httpRequest.SerialNumber);
                     break;
                 case RequestModel.Register:
-                    // The "key" parameter carries Cookie for Register instead of SKey, matching
+                    // The "key" parameter carries SecretKey for Register instead of ActivationKey, matching
                     // the precondition checked above.
                     req.AddOrUpdateParameter("key", this.Configuration.SecretKey);
                     // The three dates are always sent for Register, formatted as year-month-day,
