@@ -26,8 +26,6 @@ namespace Activation
                 throw new ArgumentNullException("options");
             if (request == ApiRequest.Unknown)
                 throw new ArgumentNullException("request");
-            if (Session == null)
-                throw new InvalidOperationException("Session is null: no request can be sent.");
             if (string.IsNullOrEmpty(Session.PostURL))
                 throw new InvalidOperationException("Session.PostURL is empty: no request can be sent.");
             // Query and Activate both authenticate with the activation key.

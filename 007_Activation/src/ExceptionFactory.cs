@@ -7,9 +7,9 @@ namespace Activation
     /// </summary>
     internal static class ExceptionFactory
     {
-        public static Exception Create(string message)
+        public static Exception Create(string paramName)
         {
-            return new ArgumentNullException(message);
+            return new ArgumentNullException(paramName);
         }
     }
 }

@@ -26,8 +26,6 @@ namespace Activation
                 throw new ArgumentNullException("data");
             if (operation == ApiOperation.Unknown)
                 throw new ArgumentNullException("operation");
-            if (Configuration == null)
-                throw new InvalidOperationException("Configuration is null: no request can be sent.");
             if (string.IsNullOrEmpty(Configuration.PostURL))
                 throw new InvalidOperationException("Configuration.PostURL is empty: no request can be sent.");
             // Register authenticates with the secret key, every other operation with the activation key.

@@ -7,9 +7,9 @@ namespace Activation
     /// </summary>
     internal static class InstanceHolder086
     {
-        public static Exception CreateException(string message)
+        public static Exception CreateException(string paramName)
         {
-            return new ArgumentNullException(message);
+            return new ArgumentNullException(paramName);
         }
     }
 }

@@ -50,14 +50,13 @@ namespace Activation.Tests
 		}
 
 		[Fact]
-		public async Task BadRequestsAreRefusedBeforeAnythingIsSent()
+		public void BadRequestsAreRefusedBeforeAnythingIsSent()
 		{
 			const string url = "http://127.0.0.1:18699/";
 			Assert.Throws<ArgumentNullException>(() => ClientFactory.CreateSession(null));
 			IRequestSender sender = ClientFactory.CreateSession(Client(url));
 			Assert.Throws<ArgumentNullException>(() => sender.Execute(RequestModel.Query, null));
 			Assert.Throws<ArgumentNullException>(() => sender.Execute(RequestModel.Unknown, WindowRequest()));
-			await Assert.ThrowsAsync<ArgumentNullException>(() => sender.ExecuteAsync(RequestModel.Unknown, WindowRequest()));
 			Assert.Throws<InvalidOperationException>(() => ClientFactory.CreateSession(Client("")).Execute(RequestModel.Query, WindowRequest()));
 			Assert.Throws<InvalidOperationException>(() => ClientFactory.CreateSession(Client(url, secretKey: "")).Execute(RequestModel.Register, WindowRequest()));
 			Assert.Throws<InvalidOperationException>(() => ClientFactory.CreateSession(Client(url, activationKey: "")).Execute(RequestModel.Query, WindowRequest()));

@@ -9,7 +9,7 @@ namespace Activation
     public sealed partial class SetupWindow : Window
     {
         /// <summary>
-        /// Holds the key sent as AuthKey. It is rebuilt on every OK click, so this empty value is
+        /// Holds the key sent as MachineCode. It is rebuilt on every OK click, so this empty value is
         /// never submitted.
         /// </summary>
         private string strAuthKey;
@@ -19,7 +19,7 @@ namespace Activation
         private DateTime CustomOKTime;
 
         /// <summary>
-        /// The server, user and department values sent to the activation client come from the
+        /// The address, activation key and secret key sent to the activation client come from the
         /// message catalog, not from the text boxes.
         /// </summary>
         public SetupWindow()
