@@ -340,6 +340,34 @@ namespace ZenvoTor
             return result;
         }
 
+        /// <summary>
+        /// Fills allCommunes from communes.csv beside the assembly (one commune a line, the values in
+        /// the order of Commune's constructor), adds to each level an entry holding the "all" value
+        /// that the filters use, and binds the province list.
+        /// </summary>
+        private void dlgPCCCR_Load(object sender, System.EventArgs e)
+        {
+            string allName = "Tất cả";
+            string file = Path.Combine(Path.GetDirectoryName(typeof(CommuneExportDialog).Assembly.Location), "communes.csv");
+            foreach (string line in File.ReadAllLines(file))
+            {
+                string[] v = line.Split(',');
+                if (v.Length == 6)
+                    allCommunes.Add(new Commune(v[0], v[1], v[2], v[3], v[4], v[5]));
+            }
+
+            List<Commune> allRows = new List<Commune>();
+            allRows.Add(new Commune(StringTable.GetString(558), allName, StringTable.GetString(592), allName, StringTable.GetString(599), allName));
+            foreach (Commune p in allCommunes.GroupBy(s => s.ProvinceCode).Select(group => group.First()))
+                allRows.Add(new Commune(p.ProvinceCode, p.ProvinceName, StringTable.GetString(592), allName, StringTable.GetString(599), allName));
+            foreach (Commune d in allCommunes.GroupBy(s => s.DistrictCode).Select(group => group.First()))
+                allRows.Add(new Commune(d.ProvinceCode, d.ProvinceName, d.DistrictCode, d.DistrictName, StringTable.GetString(599), allName));
+            allCommunes.InsertRange(0, allRows);
+
+            provinceComboBox.DataSource = allCommunes.GroupBy(s => s.ProvinceCode).Select(group => group.First()).ToList();
+            provinceComboBox.SelectedValue = StringTable.GetString(558);
+        }
+
         private void CloseButtonClick(object sender, System.EventArgs e)
         {
             this.Close();
@@ -348,17 +376,15 @@ namespace ZenvoTor
         private void OnProvinceChanged(object sender, System.EventArgs e)
         {
             string provinceCode = provinceComboBox.SelectedValue.ToString();
-            // DistrictId is compared with the province code, so in this filter DistrictId works as
-            // the province key.
+            // Only the rows of the chosen province.
             List<Commune> cAll = allCommunes
-                .Where(commune => commune.DistrictId == provinceCode).ToList();
+                .Where(commune => commune.ProvinceCode == provinceCode).ToList();
 
 
-            // allCommunes holds one row per commune; grouping keeps the first row of each group as
-            // its representative. The group key is the same DistrictId the rows were just filtered
-            // on, so at most one group forms.
+            // allCommunes holds one row per commune; grouping by district keeps the first row of
+            // each district as its representative.
             List<Commune> xCList = cAll
-            .GroupBy(s => s.DistrictId)
+            .GroupBy(s => s.DistrictCode)
             .Select(group => group.First()).ToList();
 
             List<Commune> xC = xCList.OrderBy(o => o.DistrictName).ToList();
@@ -376,11 +402,10 @@ namespace ZenvoTor
             string provinceCode = provinceComboBox.SelectedValue.ToString();
             string districtCode = districtComboBox.SelectedValue.ToString();
 
-            // Here DivisionId is matched with the district code; a commune shows only if both its
-            // keys match the current selections.
+            // A commune shows only if both its keys match the current selections.
             List<Commune> cAll = allCommunes
-                .Where(commune => commune.DistrictId == provinceCode &&
-            commune.DivisionId == districtCode).ToList();
+                .Where(commune => commune.ProvinceCode == provinceCode &&
+            commune.DistrictCode == districtCode).ToList();
 
             List<Commune> xC = cAll.OrderBy(o => o.CommuneName).ToList();
             communeComboBox.DataSource = xC;

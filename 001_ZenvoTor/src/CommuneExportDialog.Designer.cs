@@ -19,7 +19,7 @@ namespace ZenvoTor
             this.buttonOk = new DevComponents.DotNetBar.ButtonX();
             this.SuspendLayout();
 
-            this.provinceComboBox.DisplayMember = "Text";
+            this.provinceComboBox.DisplayMember = "ProvinceName";
             this.provinceComboBox.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
             this.provinceComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.provinceComboBox.FormattingEnabled = true;
@@ -29,7 +29,7 @@ namespace ZenvoTor
             this.provinceComboBox.Size = new System.Drawing.Size(164, 21);
             this.provinceComboBox.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
             this.provinceComboBox.TabIndex = 1;
-            this.provinceComboBox.ValueMember = "Key";
+            this.provinceComboBox.ValueMember = "ProvinceCode";
             this.provinceComboBox.SelectedIndexChanged += new System.EventHandler(this.OnProvinceChanged);
 
             this.labelDepartment.AutoSize = true;
@@ -48,7 +48,7 @@ namespace ZenvoTor
             this.districtLabel.TabIndex = 2;
             this.districtLabel.Text = "Huyện:";
 
-            this.districtComboBox.DisplayMember = "Text";
+            this.districtComboBox.DisplayMember = "DistrictName";
             this.districtComboBox.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
             this.districtComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.districtComboBox.FormattingEnabled = true;
@@ -58,7 +58,7 @@ namespace ZenvoTor
             this.districtComboBox.Size = new System.Drawing.Size(164, 21);
             this.districtComboBox.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
             this.districtComboBox.TabIndex = 3;
-            this.districtComboBox.ValueMember = "Key";
+            this.districtComboBox.ValueMember = "DistrictCode";
             this.districtComboBox.SelectedIndexChanged += new System.EventHandler(this.OnDistrictChanged);
 
             this.communeLabel.AutoSize = true;
@@ -69,7 +69,7 @@ namespace ZenvoTor
             this.communeLabel.TabIndex = 4;
             this.communeLabel.Text = "Xã/Phường:";
 
-            this.communeComboBox.DisplayMember = "Text";
+            this.communeComboBox.DisplayMember = "CommuneName";
             this.communeComboBox.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
             this.communeComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.communeComboBox.FormattingEnabled = true;
@@ -79,7 +79,7 @@ namespace ZenvoTor
             this.communeComboBox.Size = new System.Drawing.Size(164, 21);
             this.communeComboBox.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
             this.communeComboBox.TabIndex = 5;
-            this.communeComboBox.ValueMember = "Key";
+            this.communeComboBox.ValueMember = "CommuneCode";
 
             this.checkBoxIncludeHeader.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.checkBoxIncludeHeader.Location = new System.Drawing.Point(3, 93);
