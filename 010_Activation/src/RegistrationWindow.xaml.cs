@@ -165,7 +165,7 @@ namespace Activation
             DateTime now = DateTime.Now;
             now = DateConverter.Convert(ref now);
             // m_onlineTime is recomputed on each click and overwrites the constructor's value, so
-            // ExpireTime follows the click time, not the dialog's open time.
+            // ExpiryDate follows the click time, not the dialog's open time.
             this.m_onlineTime = DateAdjuster.Adjust(ref now, FeatureFlags.GetNumber(296));
             // An index outside 0–5 (including -1 when nothing is selected) leaves both the format
             // text and productName empty, and the request still goes out with an empty product
@@ -252,16 +252,16 @@ namespace Activation
 
                 RequestOptions request = new RequestOptions();
                 request.Email = this.EmailTextBox.Text.Trim();
-                request.Notes = this.m_pwd;
+                request.MachineId = this.m_pwd;
                 request.CustomerName = this.NameTextBox.Text.Trim();
                 request.Company = this.CompanyTextBox.Text.Trim();
-                request.MaxActivations = FeatureFlags.GetInt(384);
-                // StartDate and EndDate each read the clock separately, so they can differ
+                request.State = FeatureFlags.GetInt(384);
+                // StartDate and UpdateTime each read the clock separately, so they can differ
                 // slightly.
                 now = DateTime.Now;
                 request.StartDate = DateConverter.Convert(ref now);
                 now = DateTime.Now;
-                request.EndDate = DateConverter.Convert(ref now);
+                request.UpdateTime = DateConverter.Convert(ref now);
                 request.ExpiryDate = this.m_onlineTime;
                 request.ProductCode = productName;
                 request.Phone = this.PhoneTextBox.Text.Trim();

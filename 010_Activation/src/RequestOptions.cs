@@ -14,17 +14,22 @@ namespace Activation
         public string Phone { get; set; }
 
         /// <summary>
-        /// The registration code; required to create a new licence.
+        /// The registration code, made from the product format and the machine code.
         /// </summary>
-        public string Notes { get; set; }
+        public string MachineId { get; set; }
 
         /// <summary>
-        /// Sent with CreateNew only when above zero.
+        /// Set by the window; no licence action sends it.
         /// </summary>
-        public int MaxActivations { get; set; }
+        public int State { get; set; }
 
         public DateTime StartDate { get; set; }
-        public DateTime EndDate { get; set; }
+
+        /// <summary>
+        /// Set by the window; no licence action sends it.
+        /// </summary>
+        public DateTime UpdateTime { get; set; }
+
         public DateTime ExpiryDate { get; set; }
     }
 }

@@ -42,23 +42,20 @@ namespace Activation
 
             if (action == LicenseAction.CreateNew)
             {
-                if (string.IsNullOrEmpty(options.Notes)) throw new InvalidOperationException("Notes are required to create a new license");
                 request.AddParameter("authKey", Context.SecretKey);
                 request.AddParameter("startDate", options.StartDate.ToString("yyyy-MM-dd"));
-                request.AddParameter("endDate", options.EndDate.ToString("yyyy-MM-dd"));
                 request.AddParameter("expiryDate", options.ExpiryDate.ToString("yyyy-MM-dd"));
                 AddIfNotEmpty(request, "company", options.Company);
                 AddIfNotEmpty(request, "phone", options.Phone);
-                if (options.MaxActivations > 0) request.AddParameter("maxActivations", options.MaxActivations);
             }
             else
             {
                 request.AddParameter("authKey", Context.ActivationKey);
             }
+            AddIfNotEmpty(request, "machineId", options.MachineId);
             AddIfNotEmpty(request, "productCode", options.ProductCode);
             AddIfNotEmpty(request, "email", options.Email);
             AddIfNotEmpty(request, "customerName", options.CustomerName);
-            AddIfNotEmpty(request, "notes", options.Notes);
 
             IRestResponse response = client.Execute(request);
             if (response.StatusCode != HttpStatusCode.OK) return null;

@@ -17,7 +17,7 @@ namespace Activation.Tests
 			using (var server = new LicenseServer(19000))
 			{
 				IRequestExecutor executor = ActivationExtensions.CreateSession(new ActivationClient { PostURL = server.Url, ActivationKey = "activation", SecretKey = "secret" });
-				var options = new RequestOptions { Email = "a@b.example", Notes = "code-1", CustomerName = "Name", Company = "Firm", ExpiryDate = new DateTime(2030, 1, 2) };
+				var options = new RequestOptions { Email = "a@b.example", MachineId = "code-1", CustomerName = "Name", Company = "Firm", ExpiryDate = new DateTime(2030, 1, 2) };
 
 				ApiResponse checkReply = executor.Execute(LicenseAction.Check, options);
 				Assert.False(checkReply.Success);
@@ -30,7 +30,7 @@ namespace Activation.Tests
 				Assert.Equal(LicenseServer.Refusal, createReply.Message);
 				Assert.Contains("action=slm_create_new", server.LastRequest);
 				Assert.Contains("authKey=secret", server.LastRequest);
-				Assert.Contains("notes=code-1", server.LastRequest);
+				Assert.Contains("machineId=code-1", server.LastRequest);
 				Assert.Contains("company=Firm", server.LastRequest);
 				Assert.Contains("expiryDate=2030-01-02", server.LastRequest);
 			}
@@ -46,7 +46,6 @@ namespace Activation.Tests
 			Assert.Throws<ArgumentNullException>(() => ActivationExtensions.CreateSession(null));
 			Assert.Throws<ArgumentNullException>(() => executor.Execute(LicenseAction.Check, null));
 			Assert.Throws<ArgumentNullException>(() => executor.Execute(LicenseAction.Undefined, options));
-			Assert.Throws<InvalidOperationException>(() => executor.Execute(LicenseAction.CreateNew, options));
 			Assert.Throws<Exception>(() => ActivationExtensions.CreateSession(new ActivationClient { ActivationKey = "a", SecretKey = "s" }).Execute(LicenseAction.Check, options));
 			Assert.Throws<Exception>(() => ActivationExtensions.CreateSession(new ActivationClient { PostURL = url, ActivationKey = "a" }).Execute(LicenseAction.CreateNew, options));
 			Assert.Throws<Exception>(() => ActivationExtensions.CreateSession(new ActivationClient { PostURL = url, SecretKey = "s" }).Execute(LicenseAction.Check, options));
