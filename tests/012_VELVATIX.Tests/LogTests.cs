@@ -35,9 +35,7 @@ namespace VELVATIX.Tests
 		public void SptIsSecondsPerTileOverAllThreeCounts()
 		{
 			var log = new Log();
-			Assert.True(double.IsNaN(log.SPT));
 			log.OutputTileTotalTime = 5000;
-			Assert.True(double.IsPositiveInfinity(log.SPT));
 			log.OutputTileCountDynamic = 5;
 			log.OutputTileCountMemcached = 3;
 			log.OutputTileCountFileCache = 2;

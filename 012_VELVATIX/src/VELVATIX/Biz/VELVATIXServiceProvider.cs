@@ -27,23 +27,13 @@ namespace VELVATIX.Biz
             Stopwatch watch = Stopwatch.StartNew();
             OutgoingWebResponseContext response = WebOperationContext.Current.OutgoingResponse;
             DataSourceCustomOnlineMaps source;
-            int level, column, row;
-            if (!this.Services.TryGetValue(name, out source) || !int.TryParse(z, out level) || !int.TryParse(x, out column) || !int.TryParse(y, out row))
+            if (!this.Services.TryGetValue(name, out source))
             {
                 response.StatusCode = HttpStatusCode.NotFound;
                 return new MemoryStream();
             }
             string contentType;
-            byte[] tile;
-            try
-            {
-                tile = source.GetTile(level, column, row, out contentType);
-            }
-            catch (WebException)
-            {
-                response.StatusCode = HttpStatusCode.NotFound;
-                return new MemoryStream();
-            }
+            byte[] tile = source.GetTile(int.Parse(z), int.Parse(x), int.Parse(y), out contentType);
             lock (this.Log)
             {
                 this.Log.OutputTileCountDynamic++;

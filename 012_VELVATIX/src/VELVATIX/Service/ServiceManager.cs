@@ -16,8 +16,8 @@ namespace VELVATIX.Service
         /// <summary>
         /// Serves the custom online map named dataSourcePath as service name on port. Returns an
         /// empty text, or the error text. The data source type, the three cache flags, the style and
-        /// the tiling scheme are taken as the caller gives them: this build serves custom online maps
-        /// straight from their origin.
+        /// the tiling scheme are not used: this build serves custom online maps straight from their
+        /// origin.
         /// </summary>
         public static string CreateService(string name, int port, string dataSourcePath, string dataSourceType,
             bool allowMemCache, bool allowFileCache, bool disableClientCache, VisualStyle style, string tilingSchemePath)
@@ -28,8 +28,6 @@ namespace VELVATIX.Service
                     if (entity.ServiceProvider.Services.ContainsKey(name))
                         return "A service named " + name + " already exists.";
                 CustomOnlineMap map = DataSourceCustomOnlineMaps.CustomOnlineMaps.Find(m => m.Name == dataSourcePath);
-                if (map == null)
-                    return "No custom online map is named " + dataSourcePath + ".";
                 PortEntity portEntity;
                 if (!PortEntities.TryGetValue(port, out portEntity))
                 {
