@@ -38,17 +38,17 @@ namespace Holders
 
             if (action == LicenseAction.Undefined) throw new ArgumentNullException("Tyrer type request is not supported");
             if (Configuration == null) throw new Exception("Configuration is not set");
-            if (string.IsNullOrEmpty(Configuration.ServerUrl)) throw new Exception("Server url is not set");
-            // CreateNew authenticates with the user name, and every other action authenticates
-            // with the API key. Each check therefore demands only the credential that the chosen
-            // action sends as authKey.
-            if (action == LicenseAction.CreateNew && string.IsNullOrEmpty(Configuration.UserName))
+            if (string.IsNullOrEmpty(Configuration.PostURL)) throw new Exception("Server url is not set");
+            // CreateNew authenticates with the secret key, and every other action authenticates
+            // with the activation key. Each check therefore demands only the credential that the
+            // chosen action sends as authKey.
+            if (action == LicenseAction.CreateNew && string.IsNullOrEmpty(Configuration.SecretKey))
                 throw new Exception("Username is not provided");
-            if (action != LicenseAction.CreateNew && string.IsNullOrEmpty(Configuration.ApiKey))
+            if (action != LicenseAction.CreateNew && string.IsNullOrEmpty(Configuration.ActivationKey))
                 throw new Exception("Api key is not provided");
 
             //-- Get Client
-            var client = new RestClient(Configuration.ServerUrl);
+            var client = new RestClient(Configuration.PostURL);
 
             //-- Get Request
             var request = new RestRequest();
@@ -64,7 +64,7 @@ namespace Holders
                     // Activate and Deactivate both require a licence key. Check never sends one,
                     // even when it is set in the options.
                     if (string.IsNullOrEmpty(options.LicenseKey)) throw new ArgumentException("License key is not provided");
-                    request.AddParameter("authKey", Configuration.ApiKey);
+                    request.AddParameter("authKey", Configuration.ActivationKey);
                     AddIfNotEmpty(request, "machineId", options.MachineId);
                     request.AddParameter("licenseKey", options.LicenseKey);
                     AddIfNotEmpty(request, "productCode", options.ProductCode);
@@ -73,7 +73,7 @@ namespace Holders
                     AddIfNotEmpty(request, "notes", options.Notes);
                     break;
                 case LicenseAction.Deactivate:
-                    request.AddParameter("authKey", Configuration.ApiKey);
+                    request.AddParameter("authKey", Configuration.ActivationKey);
                     if (string.IsNullOrEmpty(options.LicenseKey)) throw new ArgumentException("License key is required for deactivation");
                     AddIfNotEmpty(request, "machineId", options.MachineId);
                     request.AddParameter("licenseKey", options.LicenseKey);
@@ -83,7 +83,7 @@ namespace Holders
                     AddIfNotEmpty(request, "notes", options.Notes);
                     break;
                 case LicenseAction.Check:
-                    request.AddParameter("authKey", Configuration.ApiKey);
+                    request.AddParameter("authKey", Configuration.ActivationKey);
                     AddIfNotEmpty(request, "machineId", options.MachineId);
                     AddIfNotEmpty(request, "productCode", options.ProductCode);
                     AddIfNotEmpty(request, "email", options.Email);
@@ -91,7 +91,7 @@ namespace Holders
                     AddIfNotEmpty(request, "notes", options.Notes);
                     break;
                 case LicenseAction.CreateNew:
-                    request.AddParameter("authKey", Configuration.UserName);
+                    request.AddParameter("authKey", Configuration.SecretKey);
                     // All three dates are always sent, even when left at their default value,
                     // formatted as yyyy-MM-dd.
                     request.AddParameter("startDate", options.StartDate.ToString("yyyy-MM-dd"));

@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.IO;
 using System.Management;
 using System.Text.RegularExpressions;
@@ -18,7 +19,7 @@ namespace Holders
         public LicenseApplyWindow()
         {
             requestCode = "";
-            baseUrl = MessageCatalog.GetString(2991);
+            baseUrl = ConfigurationManager.AppSettings["licenseServerUrl"] ?? MessageCatalog.GetString(2991);
             appKey = MessageCatalog.GetString(3034);
             appSecret = MessageCatalog.GetString(3081);
             // Only a starting value. Every OK click recomputes the expiry from today using a
@@ -230,19 +231,19 @@ namespace Holders
                 if ((int)MessageBox.Show(MessageCatalog.GetString(2257), MessageCatalog.GetString(91), (MessageBoxButton)ConfigReader.GetInt32(372), (MessageBoxImage)ConfigReader.GetInt32(376)) == ConfigReader.GetInt32(380))
                 {
                     client = new ActivationClient();
-                    client.BaseUrl = baseUrl;
-                    client.AppKey = appKey;
-                    client.AppSecret = appSecret;
+                    client.PostURL = baseUrl;
+                    client.ActivationKey = appKey;
+                    client.SecretKey = appSecret;
                     api = ClientFactory.CreateSession(client);
                     options = new QueryOptions();
                     options.Email = txtEmail.Text.Trim();
-                    options.RequestCode = requestCode;
+                    options.MachineId = requestCode;
                     options.Company = txtCompany.Text.Trim();
-                    options.Contact = txtContact.Text.Trim();
+                    options.CustomerName = txtContact.Text.Trim();
                     options.Status = ConfigReader.GetInt32(384);
-                    options.CreateDate = DateTime.Now.Date;
-                    options.UpdateDate = DateTime.Now.Date;
-                    options.ExpireDate = expireDate;
+                    options.StartDate = DateTime.Now.Date;
+                    options.EndDate = DateTime.Now.Date;
+                    options.ExpiryDate = expireDate;
                     options.ProductCode = productCode;
                     options.Phone = txtPhone.Text.Trim();
                     // The first action runs first. On success the handler returns before Close()

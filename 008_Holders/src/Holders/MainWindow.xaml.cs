@@ -327,7 +327,7 @@ namespace Holders
             using (Bitmap bitmap = new Bitmap(System.Windows.Application.GetResourceStream(new Uri(MessageCatalog.GetString(8640), UriKind.RelativeOrAbsolute)).Stream))
             {
                 IntPtr hIcon = bitmap.GetHicon();
-                notifyIcon.Icon = new Icon(Icon.FromHandle(hIcon), ConfigReader.GetValue(1228), ConfigReader.GetValue(1232));
+                notifyIcon.Icon = new Icon(System.Drawing.Icon.FromHandle(hIcon), ConfigReader.GetValue(1228), ConfigReader.GetValue(1232));
                 InstanceHolder0072.Invoke(hIcon);
             }
 

@@ -1,0 +1,251 @@
+using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Reflection;
+using System.Reflection.Emit;
+using System.Runtime.InteropServices;
+using System.ServiceProcess;
+using VELVATIX.Service;
+using VELVATIX.Util;
+
+namespace Holders
+{
+	// Each proxy below wraps the one call that its caller makes, worked out from the caller and the
+	// proxy's shape. Where the caller does not show which call a proxy hides, the proxy says so: such
+	// a proxy does nothing, and one that gives a value gives its own name as text, as the hidden
+	// tables give their keys.
+
+	internal static class InstanceHolder108
+	{
+		public static Exception ca1ad60e5518c50817c9748ccccb32346(string paramName)
+		{
+			return new ArgumentNullException(paramName);
+		}
+	}
+
+	internal static class InstanceHolder043
+	{
+		public static void ca1ad60e5518c50817c9748ccccb32346(object instance)
+		{
+			GC.SuppressFinalize(instance);
+		}
+	}
+
+	// HostService: setting the service's name and flags (the caller does not show which three
+	// flags; these leave ServiceBase's CanStop as it is), logging, disposing and base disposal.
+
+	internal static class HttpRelay
+	{
+		public static void Invoke(ServiceBase service, string name)
+		{
+			service.ServiceName = name;
+		}
+	}
+
+	internal static class FirstOptionFlag
+	{
+		public static void Invoke(ServiceBase service, bool value)
+		{
+			service.AutoLog = value;
+		}
+	}
+
+	internal static class SecondOptionFlag
+	{
+		public static void Invoke(ServiceBase service, bool value)
+		{
+			service.CanPauseAndContinue = value;
+		}
+	}
+
+	internal static class InstanceHolder066
+	{
+		public static void Invoke(ServiceBase service, bool value)
+		{
+			service.CanShutdown = value;
+		}
+	}
+
+	internal static class InstanceHolder074
+	{
+		public static void Invoke(LogLevel level, Exception exception, string message)
+		{
+			Trace.WriteLine(message + ": " + exception, level.ToString());
+		}
+	}
+
+	internal static class InstanceHolder035
+	{
+		public static IContainer Invoke()
+		{
+			return new Container();
+		}
+	}
+
+	internal static class InstanceHolder1002
+	{
+		public static void Call(IContainer components)
+		{
+			components.Dispose();
+		}
+	}
+
+	internal static class BaseDisposer
+	{
+		/// <summary>
+		/// base.Dispose(disposing): ServiceBase's own Dispose, called without virtual dispatch.
+		/// </summary>
+		public static void Invoke(ServiceBase service, bool disposing)
+		{
+			DynamicMethod method = new DynamicMethod("BaseDispose", null, new[] { typeof(ServiceBase), typeof(bool) }, typeof(ServiceBase), true);
+			ILGenerator il = method.GetILGenerator();
+			il.Emit(OpCodes.Ldarg_0);
+			il.Emit(OpCodes.Ldarg_1);
+			il.Emit(OpCodes.Call, typeof(ServiceBase).GetMethod("Dispose", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(bool) }, null));
+			il.Emit(OpCodes.Ret);
+			method.Invoke(null, new object[] { service, disposing });
+		}
+	}
+
+	/// <summary>Nothing shows which call this hides (HostService.OnStop's last call gets its object here).</summary>
+	internal static class InstanceHolder130
+	{
+		public static object Invoke()
+		{
+			return null;
+		}
+	}
+
+	/// <summary>Nothing shows which call this hides (HostService.OnStop's last call, with a number).</summary>
+	internal static class InstanceHolder071
+	{
+		public static void Call(object instance, int value)
+		{
+		}
+	}
+
+	// MainWindow.
+
+	internal static class InstanceHolder0072
+	{
+		[DllImport("user32.dll")]
+		private static extern bool DestroyIcon(IntPtr hIcon);
+
+		/// <summary>Frees the icon handle that Bitmap.GetHicon made, once the Icon holds its copy.</summary>
+		public static void Invoke(IntPtr hIcon)
+		{
+			DestroyIcon(hIcon);
+		}
+	}
+
+	internal static class SelfHolder57
+	{
+		/// <summary>The open ports, which the tray tooltip counts (its caller lists them just before).</summary>
+		public static System.Collections.Generic.Dictionary<int, PortEntity> Invoke()
+		{
+			return ServiceManager.PortEntities;
+		}
+	}
+
+	// Nothing shows which calls the next seven hide: the main window's first calls, with a text each.
+
+	internal static class SessionVault
+	{
+		public static void Invoke(string value)
+		{
+		}
+	}
+
+	internal static class IndexBuilder
+	{
+		public static void Invoke(string value)
+		{
+		}
+	}
+
+	internal static class InstanceHolder1092
+	{
+		public static void Invoke(string value)
+		{
+		}
+	}
+
+	internal static class RouteTable
+	{
+		public static void Invoke(string value)
+		{
+		}
+	}
+
+	internal static class PathRegistry
+	{
+		public static void Invoke(string value)
+		{
+		}
+	}
+
+	internal static class AssetRegistry
+	{
+		public static void Invoke(string value)
+		{
+		}
+	}
+
+	internal static class InstanceHolder0922
+	{
+		public static void Invoke(string value)
+		{
+		}
+	}
+
+	/// <summary>Nothing shows which call this hides (a request of the browser's resource filter and a text).</summary>
+	internal static class TransformStack
+	{
+		public static void Invoke(CefSharp.IRequest request, string value)
+		{
+		}
+	}
+
+	// Nothing shows which calls the next five hide: the folder names that the main window adds to its
+	// program and cache folders, and a value it writes into a service's settings text.
+
+	internal static class CacheFolderSource
+	{
+		public static string Invoke()
+		{
+			return "CacheFolderSource";
+		}
+	}
+
+	internal static class CategoryFolderSource
+	{
+		public static string Invoke()
+		{
+			return "CategoryFolderSource";
+		}
+	}
+
+	internal static class TokenBroker
+	{
+		public static string Invoke()
+		{
+			return "TokenBroker";
+		}
+	}
+
+	internal static class HeaderParser
+	{
+		public static string Invoke()
+		{
+			return "HeaderParser";
+		}
+	}
+
+	internal static class SelfHolder19
+	{
+		public static string Invoke()
+		{
+			return "SelfHolder19";
+		}
+	}
+}

@@ -1,0 +1,65 @@
+using System;
+using System.Threading.Tasks;
+using Holders;
+using RestSharp;
+using Xunit;
+
+namespace Holders.Tests
+{
+	public class LicenceTests
+	{
+		private static IApiClient Session(string url, string activationKey = "act", string secretKey = "sec")
+		{
+			return ClientFactory.CreateSession(new ActivationClient { PostURL = url, ActivationKey = activationKey, SecretKey = secretKey });
+		}
+
+		[Fact]
+		public async Task LicenceActionsAreRefusedWithTheServersMessage()
+		{
+			using (var server = new Stubs.LicenseServer(18802))
+			{
+				ApiResult result = Session(server.Url).Execute(LicenseAction.Check, new QueryOptions { MachineId = "machine" });
+				Assert.False(result.IsSuccess);
+				Assert.Equal(Stubs.LicenseServer.Refusal, result.Message);
+
+				result = await Session(server.Url).ExecuteAsync(LicenseAction.CreateNew, new QueryOptions { Notes = "notes" }, Method.POST);
+				Assert.False(result.IsSuccess);
+				Assert.Equal(Stubs.LicenseServer.Refusal, result.Message);
+			}
+		}
+
+		[Fact]
+		public void IncompleteRequestsAreRejectedBeforeAnythingIsSent()
+		{
+			using (var server = new Stubs.LicenseServer(18803))
+			{
+				var options = new QueryOptions();
+				Assert.Throws<ArgumentNullException>(() => ClientFactory.CreateSession(null));
+				Assert.Throws<ArgumentNullException>(() => Session(server.Url).Execute(LicenseAction.Check, null));
+				Assert.Throws<ArgumentNullException>(() => Session(server.Url).Execute(LicenseAction.Undefined, options));
+				Assert.Throws<Exception>(() => Session(null).Execute(LicenseAction.Check, options));
+				Assert.Throws<Exception>(() => Session(server.Url, activationKey: null).Execute(LicenseAction.Check, options));
+				Assert.Throws<Exception>(() => Session(server.Url, secretKey: null).Execute(LicenseAction.CreateNew, new QueryOptions { Notes = "notes" }));
+				Assert.Throws<ArgumentException>(() => Session(server.Url).Execute(LicenseAction.Activate, options));
+				Assert.Throws<ArgumentException>(() => Session(server.Url).Execute(LicenseAction.Deactivate, options));
+				Assert.Throws<InvalidOperationException>(() => Session(server.Url).Execute(LicenseAction.CreateNew, options));
+				Assert.Null(server.LastPath);
+			}
+		}
+
+		[Fact]
+		public void EachActionSendsItsOwnParameters()
+		{
+			using (var server = new Stubs.LicenseServer(18804))
+			{
+				var options = new QueryOptions { LicenseKey = "key", MachineId = "machine", Notes = "notes", Email = "", StartDate = new DateTime(2026, 1, 2), MaxActivations = 3 };
+				Session(server.Url).Execute(LicenseAction.Activate, options);
+				Assert.Equal("/?action=Activate&authKey=act&machineId=machine&licenseKey=key&notes=notes", server.LastPath);
+				Session(server.Url).Execute(LicenseAction.Check, options);
+				Assert.Equal("/?action=Check&authKey=act&machineId=machine&notes=notes", server.LastPath);
+				Session(server.Url).Execute(LicenseAction.CreateNew, options, Method.POST);
+				Assert.Equal("action=CreateNew&authKey=sec&startDate=2026-01-02&endDate=0001-01-01&expiryDate=0001-01-01&licenseKey=key&machineId=machine&maxActivations=3&notes=notes", server.LastRequest);
+			}
+		}
+	}
+}

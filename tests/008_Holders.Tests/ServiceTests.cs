@@ -1,0 +1,101 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.ServiceProcess;
+using Holders;
+using VELVATIX.DataSource;
+using VELVATIX.Service;
+using Xunit;
+
+// These tests share part 012's static list of maps and its ports.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Holders.Tests
+{
+	public class ServiceTests : IDisposable
+	{
+		public void Dispose()
+		{
+			DataSourceCustomOnlineMaps.CustomOnlineMaps.Clear();
+			new MainViewModel().StopServices();
+		}
+
+		// As the service host calls them.
+		private static void Call(ServiceBase service, string method, params object[] args)
+		{
+			typeof(ServiceBase).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(service, args);
+		}
+
+		private static bool Answers(int port)
+		{
+			try
+			{
+				using (new TcpClient("127.0.0.1", port))
+					return true;
+			}
+			catch (SocketException)
+			{
+				return false;
+			}
+		}
+
+		[Fact]
+		public void StopServicesClosesThePorts()
+		{
+			DataSourceCustomOnlineMaps.CustomOnlineMaps.Add(new CustomOnlineMap { Name = "map", MainUrl = "http://127.0.0.1:18898/{z}/{x}/{y}" });
+			Assert.Equal("", ServiceManager.CreateService("map", 18820, "map", "", false, false, false, VisualStyle.None, null));
+			Assert.True(Answers(18820));
+
+			new MainViewModel().StopServices();
+			Assert.Empty(ServiceManager.PortEntities);
+			Assert.False(Answers(18820));
+		}
+
+		[Fact]
+		public void TheServiceRunsTheMapServicesFromStartToStop()
+		{
+			using (var origin = new Stubs.TileServer(18830))
+			using (var service = new HostService())
+			{
+				DataSourceCustomOnlineMaps.CustomOnlineMaps.Add(new CustomOnlineMap { Name = "map", MainUrl = origin.Url + "{z}/{x}/{y}.png" });
+				Call(service, "OnStart", new object[] { new string[0] });
+				Assert.NotNull(service.Runner);
+				using (var client = new WebClient())
+					Assert.Equal(Stubs.TileServer.Tile(1, 2, 3), client.DownloadData("http://127.0.0.1:18810/map/1/2/3"));
+
+				Call(service, "OnStop");
+				Assert.Null(service.Runner);
+				Assert.False(Answers(18810));
+			}
+		}
+
+		[Fact]
+		public void ARunnerThatFailsIsLoggedAndTheServiceStaysUp()
+		{
+			var written = new System.IO.StringWriter();
+			var listener = new System.Diagnostics.TextWriterTraceListener(written);
+			System.Diagnostics.Trace.Listeners.Add(listener);
+			try
+			{
+				using (var service = new HostService())
+				{
+					// Two maps of one name: the second service cannot be made.
+					DataSourceCustomOnlineMaps.CustomOnlineMaps.Add(new CustomOnlineMap { Name = "map", MainUrl = "http://127.0.0.1:18898/{z}/{x}/{y}" });
+					DataSourceCustomOnlineMaps.CustomOnlineMaps.Add(new CustomOnlineMap { Name = "map", MainUrl = "http://127.0.0.1:18898/{z}/{x}/{y}" });
+					Call(service, "OnStart", new object[] { new string[0] });
+					Assert.Null(service.Runner);
+					Assert.False(Answers(18810));
+					listener.Flush();
+					Assert.Contains("InvalidOperationException: A service named map already exists.", written.ToString());
+
+					Call(service, "OnStop");
+				}
+			}
+			finally
+			{
+				System.Diagnostics.Trace.Listeners.Remove(listener);
+			}
+		}
+	}
+}
