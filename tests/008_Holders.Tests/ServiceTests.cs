@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -73,28 +75,29 @@ namespace Holders.Tests
 		[Fact]
 		public void ARunnerThatFailsIsLoggedAndTheServiceStaysUp()
 		{
-			var written = new System.IO.StringWriter();
-			var listener = new System.Diagnostics.TextWriterTraceListener(written);
-			System.Diagnostics.Trace.Listeners.Add(listener);
+			var written = new StringWriter();
+			var listener = new TextWriterTraceListener(written);
+			Trace.Listeners.Add(listener);
+			var busy = new TcpListener(IPAddress.Any, 18810);
+			busy.Start();
 			try
 			{
 				using (var service = new HostService())
 				{
-					// Two maps of one name: the second service cannot be made.
-					DataSourceCustomOnlineMaps.CustomOnlineMaps.Add(new CustomOnlineMap { Name = "map", MainUrl = "http://127.0.0.1:18898/{z}/{x}/{y}" });
+					// The service's port is taken: its map's service cannot be made.
 					DataSourceCustomOnlineMaps.CustomOnlineMaps.Add(new CustomOnlineMap { Name = "map", MainUrl = "http://127.0.0.1:18898/{z}/{x}/{y}" });
 					Call(service, "OnStart", new object[] { new string[0] });
 					Assert.Null(service.Runner);
-					Assert.False(Answers(18810));
 					listener.Flush();
-					Assert.Contains("InvalidOperationException: A service named map already exists.", written.ToString());
+					Assert.Contains("276: System.InvalidOperationException", written.ToString());
 
 					Call(service, "OnStop");
 				}
 			}
 			finally
 			{
-				System.Diagnostics.Trace.Listeners.Remove(listener);
+				busy.Stop();
+				Trace.Listeners.Remove(listener);
 			}
 		}
 	}

@@ -242,7 +242,7 @@ namespace Holders
                     options.CustomerName = txtContact.Text.Trim();
                     options.Status = ConfigReader.GetInt32(384);
                     options.StartDate = DateTime.Now.Date;
-                    options.EndDate = DateTime.Now.Date;
+                    options.UpdateDate = DateTime.Now.Date;
                     options.ExpiryDate = expireDate;
                     options.ProductCode = productCode;
                     options.Phone = txtPhone.Text.Trim();

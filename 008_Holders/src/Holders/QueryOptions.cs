@@ -3,7 +3,8 @@ using System;
 namespace Holders
 {
 	/// <summary>
-	/// The fields of one licence action; ApiClient sends those that the action takes.
+	/// The fields of one licence action; ApiClient sends those that the action takes (no action
+	/// sends Status or UpdateDate, which the licence window sets).
 	/// </summary>
 	public sealed class QueryOptions
 	{
@@ -24,5 +25,6 @@ namespace Holders
 		public string City { get; set; }
 		public int MaxActivations { get; set; }
 		public int Status { get; set; }
+		public DateTime UpdateDate { get; set; }
 	}
 }
