@@ -12,6 +12,7 @@ internal sealed class HostService : ServiceBase {
 
        Runner = null;
        components = null;
+       InitializeComponent();
        HttpRelay.Invoke(this, MessageCatalog.Get(5087));
        FirstOptionFlag.Invoke(this, ConfigReader.GetInt(692) != 0);
        SecondOptionFlag.Invoke(this, ConfigReader.GetInt(696) != 0);
