@@ -62,7 +62,7 @@ namespace NorlaZa
         private DevComponents.DotNetBar.LabelX labelX5;
         private DevComponents.DotNetBar.Controls.CheckBoxX cbNotAsk;
 
-        private string sUrl = "https://planetarycomputer.microsoft.com/api/";
+        private string sUrl = System.Configuration.ConfigurationManager.AppSettings["sUrl"] ?? "https://planetarycomputer.microsoft.com/api/";
         private string sUrlP = "/data/v1/item/";
         private string sUrlC = "/bbox/";
         private string sUrlS = "/stac/v1/search";
