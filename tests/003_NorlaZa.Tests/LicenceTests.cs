@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading.Tasks;
 using Stubs;
 using Xunit;
 
@@ -49,16 +50,16 @@ namespace NorlaZa.Tests
 		}
 
 		[Fact]
-		public void Manager_SendsHardwareIdWithNewCustomer_AndBothCallsAreRefused()
+		public async Task Manager_SendsHardwareIdWithNewCustomer_AndBothCallsAreRefused()
 		{
 			using (var server = new LicenseServer(Port))
 			{
-				EVTAVIKResult added = new EVTAVIKManager().AddCustomerAsync(new Customer { Email = "a@b.example" }).Result;
+				EVTAVIKResult added = await new EVTAVIKManager().AddCustomerAsync(new Customer { Email = "a@b.example" });
 				Assert.Equal(new[] { "error", LicenseServer.Refusal }, new[] { added.result, added.message });
 				Assert.Contains("slm_action=slm_create_new", server.LastRequest);
 				Assert.Contains("subscr_id=" + Uri.EscapeDataString(Files.H()), server.LastRequest);
 
-				EVTAVIKResult verified = new EVTAVIKManager().VerifyLicenseAsync_("KEY-1").Result;
+				EVTAVIKResult verified = await new EVTAVIKManager().VerifyLicenseAsync_("KEY-1");
 				Assert.Equal(new[] { "error", LicenseServer.Refusal }, new[] { verified.result, verified.message });
 			}
 		}
