@@ -1,4 +1,6 @@
 using System;
+using System.Reflection;
+using System.Reflection.Emit;
 using System.Threading.Tasks;
 using Holders;
 using RestSharp;
@@ -59,6 +61,27 @@ namespace Holders.Tests
 				Assert.Equal("/?action=Check&authKey=act&machineId=machine&notes=notes", server.LastPath);
 				Session(server.Url).Execute(LicenseAction.CreateNew, options, Method.POST);
 				Assert.Equal("action=CreateNew&authKey=sec&startDate=2026-01-02&endDate=0001-01-01&expiryDate=0001-01-01&licenseKey=key&machineId=machine&maxActivations=3&notes=notes", server.LastRequest);
+			}
+		}
+
+		[Fact]
+		public async Task TheProgramsLicenceCheckIsRefusedAndGivesUnlicensed()
+		{
+			// WPF does not run here: an empty Window lets the main window's nested checker load.
+			AppDomain.CurrentDomain.AssemblyResolve += (sender, e) =>
+			{
+				if (!e.Name.StartsWith("PresentationFramework,")) return null;
+				AssemblyBuilder framework = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName(e.Name), AssemblyBuilderAccess.Run);
+				framework.DefineDynamicModule("PresentationFramework").DefineType("System.Windows.Window", TypeAttributes.Public).CreateType();
+				return framework;
+			};
+			Type checker = typeof(MainViewModel).Assembly.GetType("Holders.MainWindow+HardwareIdentifier", true);
+			using (var server = new Stubs.LicenseServer(18801))
+			{
+				// As MainWindow.ValidateLicenseKey calls it (bBind from a hidden number: false).
+				var check = (Task<int>)checker.GetMethod("CheckLicenseAsync").Invoke(Activator.CreateInstance(checker, true), new object[] { false });
+				Assert.Equal(0, await check);
+				Assert.StartsWith("slm_action=slm_check&", server.LastRequest);
 			}
 		}
 	}

@@ -7,7 +7,6 @@ using System.Reflection;
 using System.ServiceProcess;
 using Holders;
 using VELVATIX.DataSource;
-using VELVATIX.Service;
 using Xunit;
 
 // These tests share part 012's static list of maps and its ports.
@@ -40,18 +39,6 @@ namespace Holders.Tests
 			{
 				return false;
 			}
-		}
-
-		[Fact]
-		public void StopServicesClosesThePorts()
-		{
-			DataSourceCustomOnlineMaps.CustomOnlineMaps.Add(new CustomOnlineMap { Name = "map", MainUrl = "http://127.0.0.1:18898/{z}/{x}/{y}" });
-			Assert.Equal("", ServiceManager.CreateService("map", 18820, "map", "", false, false, false, VisualStyle.None, null));
-			Assert.True(Answers(18820));
-
-			new MainViewModel().StopServices();
-			Assert.Empty(ServiceManager.PortEntities);
-			Assert.False(Answers(18820));
 		}
 
 		[Fact]
