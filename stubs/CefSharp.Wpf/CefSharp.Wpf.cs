@@ -7,16 +7,16 @@ using System.Windows.Controls;
 
 namespace CefSharp
 {
-	public enum LogSeverity { Default, Verbose }
+	public enum LogSeverity { Verbose }
 
-	public enum CefReturnValue { Cancel, Continue }
+	public enum CefReturnValue { Continue }
 
 	public enum CefMenuCommand { }
 
 	[Flags]
 	public enum CefEventFlags { }
 
-	public interface IWebBrowser { string Address { get; } }
+	public interface IWebBrowser { }
 
 	public interface IBrowser { }
 
@@ -42,7 +42,7 @@ namespace CefSharp
 
 	public interface IRequest : IDisposable
 	{
-		string Url { get; set; }
+		string Url { get; }
 	}
 
 	public interface IContextMenuHandler
@@ -65,11 +65,6 @@ namespace CefSharp
 
 	public sealed class ConsoleMessageEventArgs : EventArgs
 	{
-		public ConsoleMessageEventArgs(string message)
-		{
-			Message = message;
-		}
-
 		public string Message { get; }
 	}
 

@@ -12,7 +12,7 @@ namespace Holders
 {
 	// Each proxy below wraps the one call that its caller makes, worked out from the caller and the
 	// proxy's shape. Where the caller does not show which call a proxy hides, the proxy says so: such
-	// a proxy does nothing, and one that gives a value gives its own name as text, as the hidden
+	// a proxy does nothing, and one that gives a text gives its own name as text, as the hidden
 	// tables give their keys.
 
 	internal static class InstanceHolder108

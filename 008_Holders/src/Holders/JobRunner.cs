@@ -16,7 +16,7 @@ namespace Holders
 		{
 			string setting = ConfigurationManager.AppSettings["servicePort"];
 			int port = setting != null ? int.Parse(setting) : ConfigReader.GetValue(740);
-			foreach (CustomOnlineMap customOnlineMap in DataSourceCustomOnlineMaps.CustomOnlineMaps.ToArray())
+			foreach (CustomOnlineMap customOnlineMap in DataSourceCustomOnlineMaps.CustomOnlineMaps)
 			{
 				string error = ServiceManager.CreateService(customOnlineMap.Name, port, customOnlineMap.Name, MessageCatalog.GetString(5236),
 					ConfigReader.GetValue(744) != 0, ConfigReader.GetValue(748) != 0, ConfigReader.GetValue(752) != 0,
