@@ -11,7 +11,6 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
 {
 	public enum CommonFileDialogResult
 	{
-		None = 0,
 		Ok = 1,
 		Cancel = 2
 	}
@@ -75,12 +74,10 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
 
 	public class CommonOpenFileDialog : CommonFileDialog
 	{
-		private string[] fileNames = new string[0];
-
 		public bool IsFolderPicker { get; set; }
 		public bool Multiselect { get; set; }
 
-		public IEnumerable<string> FileNames => fileNames;
+		public IEnumerable<string> FileNames { get; private set; }
 
 		public override CommonFileDialogResult ShowDialog()
 		{
@@ -91,7 +88,6 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
 					if (dialog.ShowDialog() != DialogResult.OK)
 						return CommonFileDialogResult.Cancel;
 					FileName = dialog.SelectedPath;
-					fileNames = new[] { FileName };
 					return CommonFileDialogResult.Ok;
 				}
 			}
@@ -99,7 +95,7 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
 			{
 				CommonFileDialogResult result = Show(dialog);
 				if (result == CommonFileDialogResult.Ok)
-					fileNames = dialog.FileNames;
+					FileNames = dialog.FileNames;
 				return result;
 			}
 		}

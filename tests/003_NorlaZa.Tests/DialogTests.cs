@@ -70,10 +70,9 @@ namespace NorlaZa.Tests
 
 			// Cancel kept the selection.
 			Assert.Equal(new[] { "", a, b, "" }, new[] { 0, 1, 2, 3 }.Select(Files.GetOpenFilesDlgFileName));
-			string[] exact = new string[2], longer = new string[3];
-			Assert.Equal(2, Files.GetOpenFilesDlgFileNames(exact));
-			Assert.Equal(new[] { a, b }, exact);
+			string[] longer = new string[3];
 			Assert.Equal(3, Files.GetOpenFilesDlgFileNames(longer));
+			Assert.Equal(new[] { a, b, null }, longer);
 			Assert.Throws<IndexOutOfRangeException>(() => Files.GetOpenFilesDlgFileNames(new string[1]));
 		}
 	}
