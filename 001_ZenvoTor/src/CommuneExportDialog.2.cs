@@ -352,8 +352,7 @@ namespace ZenvoTor
             foreach (string line in File.ReadAllLines(file))
             {
                 string[] v = line.Split(',');
-                if (v.Length == 6)
-                    allCommunes.Add(new Commune(v[0], v[1], v[2], v[3], v[4], v[5]));
+                allCommunes.Add(new Commune(v[0], v[1], v[2], v[3], v[4], v[5]));
             }
 
             List<Commune> allRows = new List<Commune>();

@@ -7,9 +7,6 @@ using System.Windows.Forms;
 using AssemblyAttributes;
 using Xunit;
 
-// The tests answer each other's forms: one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace ZenvoTor.Tests
 {
 	// Z1 as the MapInfo host runs it: PickCsvFile opens the dialog with the address of the hotspot
