@@ -1,0 +1,257 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+// Every test serves on the port that App.config's sUrl names: one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace NorlaZa.Tests
+{
+	public class DownloaderTests : IDisposable
+	{
+		private const int Port = 18400;
+		private readonly string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "s2l2-" + Guid.NewGuid().ToString("N"))).FullName;
+		private dlgS2L2Downloader dialog;
+
+		public void Dispose() => Directory.Delete(dir, true);
+
+		private static Stubs.StacServer Catalogue() =>
+			new Stubs.StacServer(Port, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "catalogue.json"));
+
+		private T Find<T>(string name) where T : Control => (T)dialog.Controls.Find(name, true).Single();
+
+		private object Call(string method, params object[] arguments) =>
+			typeof(dlgS2L2Downloader).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, arguments);
+
+		private static string Local(string utc, string format) => DateTime.Parse(utc).ToLocalTime().ToString(format);
+
+		// The catalogue's 1° items have 100 px images of four quadrants: the box holds 50 px of them, 12.5 px
+		// from the west edge and 37.5 px from the north edge.
+		private static dlgS2L2Downloader Create() => new dlgS2L2Downloader(108.125, 11.625, 108.625, 12.125, "T" + Guid.NewGuid().ToString("N").Substring(0, 8));
+
+		/// <summary>
+		/// Mono's WinForms runs every await's continuation on the thread that made the first control, so one
+		/// thread with a message loop, made before any control, creates and shows every dialog of the tests.
+		/// </summary>
+		private static readonly Control ui = UiThread();
+
+		private static Control UiThread()
+		{
+			Control control = null;
+			var ready = new ManualResetEventSlim();
+			var thread = new Thread(() =>
+			{
+				control = new Control();
+				control.CreateControl();
+				ready.Set();
+				Application.Run();
+			}) { IsBackground = true };
+			thread.SetApartmentState(ApartmentState.STA);
+			thread.Start();
+			ready.Wait();
+			return control;
+		}
+
+		/// <summary>Creates and shows the dialog as the host would, and runs the steps once it is shown; the steps close it.</summary>
+		private void Show(Func<Task> steps)
+		{
+			Exception error = null;
+			var closed = new ManualResetEventSlim();
+			ui.BeginInvoke((Action)(() =>
+			{
+				dialog = Create();
+				dialog.Shown += async (s, e) =>
+				{
+					try { await steps(); }
+					catch (Exception ex) { error = ex; dialog.Close(); }
+				};
+				dialog.ShowDialog();
+				closed.Set();
+			}));
+			Assert.True(closed.Wait(30000), "The dialog stayed open.");
+			if (error != null)
+				ExceptionDispatchInfo.Capture(error).Throw();
+		}
+
+		private static async Task Until(Func<bool> done)
+		{
+			for (int i = 0; i < 100 && !done(); i++)
+				await Task.Delay(100);
+			Assert.True(done());
+		}
+
+		/// <summary>Sets March 2025 and a cloud limit of 30 %, presses "Tìm" and waits for the list.</summary>
+		private async Task Search()
+		{
+			Find<DateTimePicker>("dtpFromDate").Value = new DateTime(2025, 3, 1);
+			Find<DateTimePicker>("dtpToDate").Value = new DateTime(2025, 3, 31);
+			Find<NumericUpDown>("numCloud").Value = 30;
+			var search = Find<Button>("btnSearch");
+			search.PerformClick();
+			await Until(() => search.Enabled);
+		}
+
+		[Fact]
+		public void Search_ListsTheItemsOverTheBox_InTheDates_UnderTheCloudLimit_NewestFirst()
+		{
+			string[] listed = null;
+			using (Catalogue())
+				Show(async () =>
+				{
+					await Search();
+					listed = Find<ListBox>("lbTiles").Items.Cast<string>().ToArray();
+					dialog.Close();
+				});
+
+			string[] expected =
+			{
+				Local("2025-03-15T03:25:19Z", "dd/MM/yyyy HH:mm:ss") + " - 49PBP - Mây: " + 2.41.ToString("F2") + "%",
+				Local("2025-03-10T03:25:21Z", "dd/MM/yyyy HH:mm:ss") + " - 49PBP - Mây: " + 5.2.ToString("F2") + "%",
+				Local("2025-03-10T03:25:21Z", "dd/MM/yyyy HH:mm:ss") + " - 49PBQ - Mây: " + 12.75.ToString("F2") + "%",
+			};
+			Assert.Equal(expected, listed);
+		}
+
+		[Fact]
+		public void Download_OfTwoSelectedItems_AfterConfirming_WritesEachCroppedToTheBox_UnderUniqueNames_AndCloses()
+		{
+			string asked = null;
+			using (Catalogue())
+				Show(async () =>
+				{
+					await Search();
+					var tiles = Find<ListBox>("lbTiles");
+					tiles.SetSelected(1, true);
+					tiles.SetSelected(2, true);
+					await Until(() => Find<PictureBox>("pbThumbnail").Image != null);
+					Find<CheckBox>("cbNotAsk").Checked = false;
+					var answer = new System.Windows.Forms.Timer { Interval = 100, Enabled = true };
+					answer.Tick += (s, e) =>
+					{
+						Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != dialog && f.Visible);
+						if (box == null)
+							return;
+						answer.Dispose();
+						asked = box.Text;
+						box.DialogResult = DialogResult.Yes;
+					};
+					// The download ends by closing the dialog ("close after done" is checked).
+					Find<Button>("btnDownload").PerformClick();
+				});
+
+			Assert.Equal("LanlaNex - Xác nhận tải xuống", asked);
+			string name = Path.Combine(Find<TextBox>("txtFolderPath").Text, Find<TextBox>("txtFilenamePrefix").Text + "_" + Local("2025-03-10T03:25:21Z", "yyyyMMddHHmmss"));
+			try
+			{
+				using (var first = new Bitmap(name + ".tif"))
+				using (var second = new Bitmap(name + "_1.tif"))
+				{
+					Assert.Equal(new Size(50, 50), first.Size);
+					Assert.Equal(new Size(50, 12), second.Size);
+				}
+			}
+			finally
+			{
+				File.Delete(name + ".tif");
+				File.Delete(name + "_1.tif");
+			}
+			// MapInfo is absent: its lookup fails and the log says so.
+			Assert.Contains("Không tìm thấy MapInfo đang chạy.", Find<RichTextBox>("rtbLog").Text);
+		}
+
+		[Fact]
+		public void SelectingAnItem_ShowsItsImageCroppedToTheBox_NorthUp()
+		{
+			Bitmap thumbnail = null;
+			using (Catalogue())
+				Show(async () =>
+				{
+					await Search();
+					Find<ListBox>("lbTiles").SelectedIndex = 0;
+					await Until(() => Find<PictureBox>("pbThumbnail").Image != null);
+					thumbnail = new Bitmap(Find<PictureBox>("pbThumbnail").Image);
+					dialog.Close();
+				});
+
+			Assert.Equal(new Size(50, 50), thumbnail.Size);
+			// The quadrants meet at (38, 13) in the thumbnail.
+			Assert.Equal(Color.FromArgb(200, 40, 40), thumbnail.GetPixel(36, 11));
+			Assert.Equal(Color.FromArgb(220, 200, 40), thumbnail.GetPixel(40, 15));
+		}
+
+		[Fact]
+		public void GetUniqueFilePath_KeepsAFreeName_ElseAdds_1_Then_2()
+		{
+			ui.Invoke((Action)(() => dialog = Create()));
+			string path = Path.Combine(dir, "a.tif");
+			Assert.Equal(path, Call("GetUniqueFilePath", path));
+			File.WriteAllText(path, "");
+			Assert.Equal(Path.Combine(dir, "a_1.tif"), Call("GetUniqueFilePath", path));
+			File.WriteAllText(Path.Combine(dir, "a_1.tif"), "");
+			Assert.Equal(Path.Combine(dir, "a_2.tif"), Call("GetUniqueFilePath", path));
+		}
+
+		[Fact]
+		public void DownloadFile_OnAFailedStatus_WritesNoFile()
+		{
+			string path = Path.Combine(dir, "a.tif");
+			var unknown = JObject.Parse("{ collection: 'sentinel-2-l2a', id: 'unknown' }");
+			using (Catalogue())
+				Show(async () =>
+				{
+					await (Task)Call("DownloadFile", unknown, path, CancellationToken.None);
+					dialog.Close();
+				});
+
+			Assert.False(File.Exists(path));
+			Assert.Contains("NotFound", Find<RichTextBox>("rtbLog").Text);
+		}
+
+		[Fact]
+		public void DownloadFile_Cancelled_RemovesThePartialFile()
+		{
+			string path = Path.Combine(dir, "a.tif");
+			var cts = new CancellationTokenSource();
+			var listener = new HttpListener();
+			listener.Prefixes.Add("http://127.0.0.1:" + Port + "/");
+			listener.Start();
+			try
+			{
+				// Sends half of the image, then the rest only once the download is cancelled.
+				Task.Run(() =>
+				{
+					HttpListenerResponse response = listener.GetContext().Response;
+					response.ContentLength64 = 2000;
+					response.OutputStream.Write(new byte[1000], 0, 1000);
+					response.OutputStream.Flush();
+					cts.Token.WaitHandle.WaitOne(10000);
+					response.OutputStream.Write(new byte[1000], 0, 1000);
+					response.Close();
+				});
+				var feature = JObject.Parse("{ collection: 'sentinel-2-l2a', id: 'S2A_MSIL2A_20250310T032521_T49PBP' }");
+				Show(async () =>
+				{
+					var download = (Task)Call("DownloadFile", feature, path, cts.Token);
+					await Until(() => File.Exists(path));
+					cts.Cancel();
+					await Assert.ThrowsAnyAsync<OperationCanceledException>(() => download);
+					dialog.Close();
+				});
+				Assert.False(File.Exists(path));
+			}
+			finally
+			{
+				listener.Close();
+			}
+		}
+	}
+}
