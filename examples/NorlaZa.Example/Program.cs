@@ -21,6 +21,14 @@ namespace NorlaZa.Example
 		{
 			for (int i = 0; i < args.Length;)
 			{
+				// The Sentinel-2 downloader (part 004), opened as the host does: dlgS2L2Downloader minX minY maxX maxY prefix.
+				if (args[i] == nameof(dlgS2L2Downloader))
+				{
+					double[] box = args.Skip(i + 1).Take(4).Select(a => (double)ToArgument(a, typeof(double))).ToArray();
+					new dlgS2L2Downloader(box[0], box[1], box[2], box[3], args[i + 5]).ShowDialog();
+					i += 6;
+					continue;
+				}
 				MethodInfo method = Hosts.SelectMany(t => t.GetMethods(BindingFlags.Public | BindingFlags.Static | BindingFlags.Instance | BindingFlags.DeclaredOnly))
 					.First(m => m.Name == args[i]);
 				i++;
