@@ -129,7 +129,8 @@ namespace Stubs
 			{
 				string[] interval = ((string)search["datetime"]).Split('/');
 				DateTimeOffset from = Time(interval[0], DateTimeOffset.MinValue), to = Time(interval.Last(), DateTimeOffset.MaxValue);
-				found = found.Where(i => Time((string)i["properties"]["datetime"], from) >= from && Time((string)i["properties"]["datetime"], from) <= to);
+				found = found.Where(i => Time((string)i["properties"]["datetime"], from) >= from)
+					.Where(i => Time((string)i["properties"]["datetime"], to) <= to);
 			}
 			foreach (JProperty property in (search["query"] as JObject)?.Properties() ?? Enumerable.Empty<JProperty>())
 				foreach (JProperty comparison in ((JObject)property.Value).Properties())
