@@ -89,6 +89,21 @@ namespace NorlaZa.Tests
 			Assert.True(done());
 		}
 
+		/// <summary>Answers the next message box that the dialog opens, as a person would, and hands on its caption.</summary>
+		private void Answer(DialogResult result, Action<string> caption)
+		{
+			var timer = new System.Windows.Forms.Timer { Interval = 100, Enabled = true };
+			timer.Tick += (s, e) =>
+			{
+				Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != dialog && f.Visible);
+				if (box == null)
+					return;
+				timer.Dispose();
+				caption(box.Text);
+				box.DialogResult = result;
+			};
+		}
+
 		/// <summary>Sets March 2025 and a cloud limit of 30 %, presses "Tìm" and waits for the list.</summary>
 		private async Task Search()
 		{
@@ -134,16 +149,7 @@ namespace NorlaZa.Tests
 					tiles.SetSelected(2, true);
 					await Until(() => Find<PictureBox>("pbThumbnail").Image != null);
 					Find<CheckBox>("cbNotAsk").Checked = false;
-					var answer = new System.Windows.Forms.Timer { Interval = 100, Enabled = true };
-					answer.Tick += (s, e) =>
-					{
-						Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != dialog && f.Visible);
-						if (box == null)
-							return;
-						answer.Dispose();
-						asked = box.Text;
-						box.DialogResult = DialogResult.Yes;
-					};
+					Answer(DialogResult.Yes, caption => asked = caption);
 					// The download ends by closing the dialog ("close after done" is checked).
 					Find<Button>("btnDownload").PerformClick();
 				});
@@ -217,41 +223,50 @@ namespace NorlaZa.Tests
 		}
 
 		[Fact]
-		public void DownloadFile_Cancelled_RemovesThePartialFile()
+		public void Cancel_DuringADownload_AfterConfirming_RemovesThePartialFile_AndCloses()
 		{
-			string path = Path.Combine(dir, "a.tif");
-			var cts = new CancellationTokenSource();
-			var listener = new HttpListener();
-			listener.Prefixes.Add("http://127.0.0.1:" + Port + "/");
-			listener.Start();
-			try
+			string asked = null, partial = null;
+			var cancelled = new ManualResetEventSlim();
+			var images = new HttpListener();
+			images.Prefixes.Add("http://127.0.0.1:" + Port + "/data/v1/item/bbox/");
+			using (Catalogue())
 			{
+				images.Start();
 				// Sends half of the image, then the rest only once the download is cancelled.
 				Task.Run(() =>
 				{
-					HttpListenerResponse response = listener.GetContext().Response;
+					HttpListenerResponse response = images.GetContext().Response;
 					response.ContentLength64 = 2000;
 					response.OutputStream.Write(new byte[1000], 0, 1000);
 					response.OutputStream.Flush();
-					cts.Token.WaitHandle.WaitOne(10000);
+					cancelled.Wait(10000);
 					response.OutputStream.Write(new byte[1000], 0, 1000);
 					response.Close();
 				});
-				var feature = JObject.Parse("{ collection: 'sentinel-2-l2a', id: 'S2A_MSIL2A_20250310T032521_T49PBP' }");
-				Show(async () =>
+				try
 				{
-					var download = (Task)Call("DownloadFile", feature, path, cts.Token);
-					await Until(() => File.Exists(path));
-					cts.Cancel();
-					await Assert.ThrowsAnyAsync<OperationCanceledException>(() => download);
-					dialog.Close();
-				});
-				Assert.False(File.Exists(path));
+					Show(async () =>
+					{
+						await Search();
+						Find<ListBox>("lbTiles").SelectedIndex = 0;
+						await Until(() => Find<PictureBox>("pbThumbnail").Image != null);
+						partial = Path.Combine(Find<TextBox>("txtFolderPath").Text, Find<TextBox>("txtFilenamePrefix").Text + "_" + Local("2025-03-15T03:25:19Z", "yyyyMMddHHmmss") + ".tif");
+						Find<Button>("btnDownload").PerformClick();
+						await Until(() => File.Exists(partial));
+						Answer(DialogResult.Yes, caption => asked = caption);
+						Find<Button>("btnCancel").PerformClick();
+						cancelled.Set();
+					});
+				}
+				finally
+				{
+					images.Close();
+				}
 			}
-			finally
-			{
-				listener.Close();
-			}
+
+			Assert.Equal("LanlaNex - Xác nhận hủy", asked);
+			Assert.False(File.Exists(partial));
+			Assert.Contains("Đã hủy tải xuống", Find<RichTextBox>("rtbLog").Text);
 		}
 	}
 }
