@@ -11,11 +11,9 @@ using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
-// Every test serves on the port that App.config's sUrl names: one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace NorlaZa.Tests
 {
+	// Every test serves on the port that App.config's sUrl names; xunit runs one class's tests one at a time.
 	public class DownloaderTests : IDisposable
 	{
 		private const int Port = 18400;
