@@ -114,15 +114,25 @@ namespace NorlaZa.Tests
 		}
 
 		[Fact]
-		public void Search_ListsTheItemsOverTheBox_InTheDates_UnderTheCloudLimit_NewestFirst()
+		public void Search_Select_Download_ListsTheMatchingItemsNewestFirst_ShowsTheThumbnailCroppedToTheBox_WritesTwoCroppedFilesUnderUniqueNames()
 		{
+			string asked = null;
 			string[] listed = null;
+			Bitmap thumbnail = null;
 			using (Catalogue())
 				Show(async () =>
 				{
 					await Search();
-					listed = Find<ListBox>("lbTiles").Items.Cast<string>().ToArray();
-					dialog.Close();
+					var tiles = Find<ListBox>("lbTiles");
+					listed = tiles.Items.Cast<string>().ToArray();
+					tiles.SetSelected(1, true);
+					tiles.SetSelected(2, true);
+					await Until(() => Find<PictureBox>("pbThumbnail").Image != null);
+					thumbnail = new Bitmap(Find<PictureBox>("pbThumbnail").Image);
+					Find<CheckBox>("cbNotAsk").Checked = false;
+					Answer(DialogResult.Yes, caption => asked = caption);
+					// The download ends by closing the dialog ("close after done" is checked).
+					Find<Button>("btnDownload").PerformClick();
 				});
 
 			string[] expected =
@@ -132,26 +142,10 @@ namespace NorlaZa.Tests
 				Local("2025-03-10T03:25:21Z", "dd/MM/yyyy HH:mm:ss") + " - 49PBQ - Mây: " + 12.75.ToString("F2") + "%",
 			};
 			Assert.Equal(expected, listed);
-		}
-
-		[Fact]
-		public void Download_OfTwoSelectedItems_AfterConfirming_WritesEachCroppedToTheBox_UnderUniqueNames_AndCloses()
-		{
-			string asked = null;
-			using (Catalogue())
-				Show(async () =>
-				{
-					await Search();
-					var tiles = Find<ListBox>("lbTiles");
-					tiles.SetSelected(1, true);
-					tiles.SetSelected(2, true);
-					await Until(() => Find<PictureBox>("pbThumbnail").Image != null);
-					Find<CheckBox>("cbNotAsk").Checked = false;
-					Answer(DialogResult.Yes, caption => asked = caption);
-					// The download ends by closing the dialog ("close after done" is checked).
-					Find<Button>("btnDownload").PerformClick();
-				});
-
+			// The first selected item's image: its quadrants meet at (38, 13) in the thumbnail.
+			Assert.Equal(new Size(50, 50), thumbnail.Size);
+			Assert.Equal(Color.FromArgb(200, 40, 40), thumbnail.GetPixel(36, 11));
+			Assert.Equal(Color.FromArgb(220, 200, 40), thumbnail.GetPixel(40, 15));
 			Assert.Equal("LanlaNex - Xác nhận tải xuống", asked);
 			string name = Path.Combine(Find<TextBox>("txtFolderPath").Text, Find<TextBox>("txtFilenamePrefix").Text + "_" + Local("2025-03-10T03:25:21Z", "yyyyMMddHHmmss"));
 			try
@@ -170,26 +164,6 @@ namespace NorlaZa.Tests
 			}
 			// MapInfo is absent: its lookup fails and the log says so.
 			Assert.Contains("Không tìm thấy MapInfo đang chạy.", Find<RichTextBox>("rtbLog").Text);
-		}
-
-		[Fact]
-		public void SelectingAnItem_ShowsItsImageCroppedToTheBox_NorthUp()
-		{
-			Bitmap thumbnail = null;
-			using (Catalogue())
-				Show(async () =>
-				{
-					await Search();
-					Find<ListBox>("lbTiles").SelectedIndex = 0;
-					await Until(() => Find<PictureBox>("pbThumbnail").Image != null);
-					thumbnail = new Bitmap(Find<PictureBox>("pbThumbnail").Image);
-					dialog.Close();
-				});
-
-			Assert.Equal(new Size(50, 50), thumbnail.Size);
-			// The quadrants meet at (38, 13) in the thumbnail.
-			Assert.Equal(Color.FromArgb(200, 40, 40), thumbnail.GetPixel(36, 11));
-			Assert.Equal(Color.FromArgb(220, 200, 40), thumbnail.GetPixel(40, 15));
 		}
 
 		[Fact]
