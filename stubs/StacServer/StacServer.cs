@@ -4,7 +4,7 @@
 // the file, spanning the item's bbox).
 // - POST stac/v1/search: filters by collections, intersects (an item matches when its bbox meets the
 //   polygon's bounding box, exact for the rectangles the downloader sends), datetime interval and the
-//   query's property comparisons, sorts by sortby, then keeps limit items (10 if none is given).
+//   query's "lte" property limits, sorts by sortby, then keeps limit items (10 if none is given).
 // - GET data/v1/item/preview.png?collection&item&assets: the item's image as PNG.
 // - GET data/v1/item/bbox/{minX,minY,maxX,maxY}.tif?collection&item&assets: the part of the item's
 //   image inside the box as TIFF; 404 when the item is unknown or the box misses its image.
@@ -127,14 +127,11 @@ namespace Stubs
 			}
 			if (search["datetime"] != null)
 			{
-				string[] interval = ((string)search["datetime"]).Split('/');
-				DateTimeOffset from = Time(interval[0], DateTimeOffset.MinValue), to = Time(interval.Last(), DateTimeOffset.MaxValue);
-				found = found.Where(i => Time((string)i["properties"]["datetime"], from) >= from)
-					.Where(i => Time((string)i["properties"]["datetime"], to) <= to);
+				DateTimeOffset[] interval = ((string)search["datetime"]).Split('/').Select(Time).ToArray();
+				found = found.Where(i => Time((string)i["properties"]["datetime"]) >= interval[0] && Time((string)i["properties"]["datetime"]) <= interval[1]);
 			}
 			foreach (JProperty property in (search["query"] as JObject)?.Properties() ?? Enumerable.Empty<JProperty>())
-				foreach (JProperty comparison in ((JObject)property.Value).Properties())
-					found = found.Where(i => Compare(i["properties"][property.Name], comparison.Name, comparison.Value));
+				found = found.Where(i => (double?)i["properties"][property.Name] <= (double)property.Value["lte"]);
 			foreach (JToken sort in (search["sortby"] ?? new JArray()).Reverse())
 			{
 				Func<JObject, JValue> key = i => i.SelectToken((string)sort["field"]) as JValue;
@@ -143,25 +140,9 @@ namespace Stubs
 			return found.Take((int?)search["limit"] ?? 10).ToList();
 		}
 
-		private static DateTimeOffset Time(string text, DateTimeOffset open)
+		private static DateTimeOffset Time(string text)
 		{
-			return text == ".." || text == "" ? open : DateTimeOffset.Parse(text, CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal);
-		}
-
-		private static bool Compare(JToken value, string operation, JToken operand)
-		{
-			if (value == null)
-				return false;
-			int order = Comparer<double>.Default.Compare((double)value, (double)operand);
-			switch (operation)
-			{
-				case "lt": return order < 0;
-				case "lte": return order <= 0;
-				case "gt": return order > 0;
-				case "gte": return order >= 0;
-				case "eq": return order == 0;
-				default: throw new ArgumentException("Unknown comparison " + operation);
-			}
+			return DateTimeOffset.Parse(text, CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal);
 		}
 
 		private static void Write(HttpListenerResponse response, string type, byte[] body)
