@@ -9,40 +9,19 @@ using System.Threading;
 
 namespace Stubs
 {
-	public sealed class FileServer : IDisposable
+	public sealed class FileServer : LoopbackServer
 	{
-		private readonly HttpListener listener = new HttpListener();
 		private readonly string file;
 
 		public FileServer(int port, string file)
 		{
 			this.file = file;
-			Url = "http://127.0.0.1:" + port + "/";
-			listener.Prefixes.Add(Url);
-			listener.Start();
-			new Thread(Serve) { IsBackground = true }.Start();
+			Listen(port);
 		}
 
-		public string Url { get; }
-
-		private void Serve()
+		protected override void Answer(HttpListenerContext context)
 		{
-			while (listener.IsListening)
-			{
-				HttpListenerContext context;
-				try { context = listener.GetContext(); }
-				catch (Exception) { return; }
-				byte[] body = File.ReadAllBytes(file);
-				context.Response.StatusCode = 200;
-				context.Response.ContentLength64 = body.Length;
-				context.Response.OutputStream.Write(body, 0, body.Length);
-				context.Response.Close();
-			}
-		}
-
-		public void Dispose()
-		{
-			listener.Close();
+			Write(context.Response, null, File.ReadAllBytes(file));
 		}
 
 		public static void Main(string[] args)

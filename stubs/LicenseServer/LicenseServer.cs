@@ -9,22 +9,14 @@ using System.Threading;
 
 namespace Stubs
 {
-	public sealed class LicenseServer : IDisposable
+	public sealed class LicenseServer : LoopbackServer
 	{
 		public const string Refusal = "This licence server stand-in refuses every request.";
-		private readonly HttpListener listener = new HttpListener();
-		private readonly Thread thread;
 
 		public LicenseServer(int port)
 		{
-			Url = "http://127.0.0.1:" + port + "/";
-			listener.Prefixes.Add(Url);
-			listener.Start();
-			thread = new Thread(Serve) { IsBackground = true };
-			thread.Start();
+			Listen(port);
 		}
-
-		public string Url { get; }
 
 		/// <summary>The form or query text of the last request, as received.</summary>
 		public string LastRequest { get; private set; }
@@ -32,29 +24,13 @@ namespace Stubs
 		/// <summary>Path and query of the last request.</summary>
 		public string LastPath { get; private set; }
 
-		private void Serve()
+		protected override void Answer(HttpListenerContext context)
 		{
-			while (listener.IsListening)
-			{
-				HttpListenerContext context;
-				try { context = listener.GetContext(); }
-				catch (Exception) { return; }
-				using (var reader = new System.IO.StreamReader(context.Request.InputStream, Encoding.UTF8))
-					LastRequest = reader.ReadToEnd();
-				LastPath = context.Request.Url.PathAndQuery;
-				byte[] body = Encoding.UTF8.GetBytes("{\"result\":\"error\",\"message\":\"" + Refusal + "\"}");
-				context.Response.StatusCode = 200;
-				context.Response.ContentType = "application/json; charset=utf-8";
-				context.Response.Headers["Date"] = DateTime.UtcNow.ToString("R");
-				context.Response.ContentLength64 = body.Length;
-				context.Response.OutputStream.Write(body, 0, body.Length);
-				context.Response.Close();
-			}
-		}
-
-		public void Dispose()
-		{
-			listener.Close();
+			using (var reader = new System.IO.StreamReader(context.Request.InputStream, Encoding.UTF8))
+				LastRequest = reader.ReadToEnd();
+			LastPath = context.Request.Url.PathAndQuery;
+			context.Response.Headers["Date"] = DateTime.UtcNow.ToString("R");
+			Write(context.Response, "application/json; charset=utf-8", Encoding.UTF8.GetBytes("{\"result\":\"error\",\"message\":\"" + Refusal + "\"}"));
 		}
 
 		public static void Main(string[] args)

@@ -24,9 +24,8 @@ using Newtonsoft.Json.Linq;
 
 namespace Stubs
 {
-	public sealed class StacServer : IDisposable
+	public sealed class StacServer : LoopbackServer
 	{
-		private readonly HttpListener listener = new HttpListener();
 		private readonly string folder;
 		private readonly List<JObject> items;
 
@@ -35,32 +34,19 @@ namespace Stubs
 			folder = Path.GetDirectoryName(Path.GetFullPath(catalogue));
 			var reader = new JsonTextReader(new StringReader(File.ReadAllText(catalogue))) { DateParseHandling = DateParseHandling.None };
 			items = JObject.Load(reader)["features"].Cast<JObject>().ToList();
-			Url = "http://127.0.0.1:" + port + "/";
-			listener.Prefixes.Add(Url);
-			listener.Start();
-			new Thread(Serve) { IsBackground = true }.Start();
+			Listen(port);
 		}
 
-		public string Url { get; }
-
-		private void Serve()
+		protected override void Answer(HttpListenerContext context)
 		{
-			while (listener.IsListening)
+			try
 			{
-				HttpListenerContext context;
-				try { context = listener.GetContext(); }
-				catch (Exception) { return; }
-				HttpListenerResponse response = context.Response;
-				try
-				{
-					Answer(context.Request, response);
-				}
-				catch (Exception e)
-				{
-					response.StatusCode = 400;
-					Write(response, "application/json", System.Text.Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(new { detail = e.Message })));
-				}
-				response.Close();
+				Answer(context.Request, context.Response);
+			}
+			catch (Exception e)
+			{
+				context.Response.StatusCode = 400;
+				Write(context.Response, "application/json", System.Text.Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(new { detail = e.Message })));
 			}
 		}
 
@@ -143,18 +129,6 @@ namespace Stubs
 		private static DateTimeOffset Time(string text)
 		{
 			return DateTimeOffset.Parse(text, CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal);
-		}
-
-		private static void Write(HttpListenerResponse response, string type, byte[] body)
-		{
-			response.ContentType = type;
-			response.ContentLength64 = body.Length;
-			response.OutputStream.Write(body, 0, body.Length);
-		}
-
-		public void Dispose()
-		{
-			listener.Close();
 		}
 
 		public static void Main(string[] args)

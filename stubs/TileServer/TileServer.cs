@@ -11,19 +11,12 @@ using System.Threading;
 
 namespace Stubs
 {
-	public sealed class TileServer : IDisposable
+	public sealed class TileServer : LoopbackServer
 	{
-		private readonly HttpListener listener = new HttpListener();
-
 		public TileServer(int port)
 		{
-			Url = "http://127.0.0.1:" + port + "/";
-			listener.Prefixes.Add(Url);
-			listener.Start();
-			new Thread(Serve) { IsBackground = true }.Start();
+			Listen(port);
 		}
-
-		public string Url { get; }
 
 		public static byte[] Tile(int z, int x, int y)
 		{
@@ -37,32 +30,15 @@ namespace Stubs
 			}
 		}
 
-		private void Serve()
+		protected override void Answer(HttpListenerContext context)
 		{
-			while (listener.IsListening)
-			{
-				HttpListenerContext context;
-				try { context = listener.GetContext(); }
-				catch (Exception) { return; }
-				string[] parts = context.Request.Url.AbsolutePath.Trim('/').Split('/');
-				int z = 0, x = 0, y = 0;
-				if (parts.Length == 3 && int.TryParse(parts[0], out z) && int.TryParse(parts[1], out x)
-					&& int.TryParse(Path.GetFileNameWithoutExtension(parts[2]), out y))
-				{
-					byte[] body = Tile(z, x, y);
-					context.Response.ContentType = "image/png";
-					context.Response.ContentLength64 = body.Length;
-					context.Response.OutputStream.Write(body, 0, body.Length);
-				}
-				else
-					context.Response.StatusCode = 404;
-				context.Response.Close();
-			}
-		}
-
-		public void Dispose()
-		{
-			listener.Close();
+			string[] parts = context.Request.Url.AbsolutePath.Trim('/').Split('/');
+			int z = 0, x = 0, y = 0;
+			if (parts.Length == 3 && int.TryParse(parts[0], out z) && int.TryParse(parts[1], out x)
+				&& int.TryParse(Path.GetFileNameWithoutExtension(parts[2]), out y))
+				Write(context.Response, "image/png", Tile(z, x, y));
+			else
+				context.Response.StatusCode = 404;
 		}
 
 		public static void Main(string[] args)
