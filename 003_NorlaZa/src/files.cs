@@ -22,14 +22,15 @@ namespace NorlaZa
 
 		/// <summary>
 		/// Reads the file named sPrefix plus ".dat" and blocks the caller until the licence check
-		/// completes.
+		/// completes. The check runs off the caller's synchronization context, so a caller that has
+		/// shown a window does not wait on itself.
 		/// </summary>
 		public static string C(string sPrefix, bool bContent)
 		{
 			LManager evtavik = new LManager();
 
 			string sLicense = evtavik.ReadLicense(sPrefix + ".dat");
-			return CheckInfo(sLicense, bContent).GetAwaiter().GetResult();
+			return Task.Run(() => CheckInfo(sLicense, bContent)).GetAwaiter().GetResult();
 		}
 
 		/// <summary>

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Threading;
 using System.Threading.Tasks;
+using System.Windows.Forms;
 using Stubs;
 using Xunit;
 
@@ -29,6 +31,17 @@ namespace NorlaZa.Tests
 					Assert.Empty(boxes.Shown);
 					Assert.Equal(LicenseServer.Refusal, boxes.Run(() => Files.C(prefix, true)));
 					Assert.Equal(new[] { Caption + LicenseServer.Refusal }, boxes.Shown);
+
+					// A host thread that has shown a form carries a WindowsForms context; C must not wait on it.
+					string answer = null;
+					var host = new Thread(() =>
+					{
+						SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+						answer = Files.C(prefix, false);
+					}) { IsBackground = true };
+					host.Start();
+					Assert.True(host.Join(TimeSpan.FromSeconds(30)), "C waited on the caller's own context");
+					Assert.Equal(LicenseServer.Refusal, answer);
 				}
 				finally
 				{
