@@ -260,7 +260,8 @@ namespace ZenvoTor
                     }
                     else
                     {
-                        s += c;
+                        if (sVni.Contains(c.ToString())) s += arrUniChars[dicVni[c.ToString()]];
+                        else s += c;
                         i += 1;
                     }
                 }
@@ -486,7 +487,13 @@ namespace ZenvoTor
                         }
                         else
                         {
-                            s += c;
+                            if (sVni.Contains(c.ToString()))
+                            {
+                                int indexc = dicVni[c.ToString()];
+                                if (indexc >= LenTcvn3) s += arrTCVN3ExtChars[indexc - LenTcvn3];
+                                else s += arrTCVN3Chars[indexc];
+                            }
+                            else s += c;
                             i += 1;
                         }
                     }

@@ -103,6 +103,12 @@ namespace ZenvoTor.Tests
 			string tcvn = FontConverter.UniToTcvn(tcvnSafe);
 			Assert.Equal(tcvnSafe, FontConverter.TcvnToUni(tcvn));
 			Assert.Equal(tcvn, FontConverter.VniToTcvn(FontConverter.TcvnToVni(tcvn)));
+			// VNI writes ơ ư Ơ Ư as ô ö Ô Ö, which are base letters too; the last one of the text is converted.
+			foreach (var end in new[] { "Gửi thư cho cô Thơ", "Ông Lê Văn Tư", "THƠ", "TƯ" })
+			{
+				Assert.Equal(end, FontConverter.VniToUni(FontConverter.UniToVni(end)));
+				Assert.Equal(FontConverter.UniToTcvn(end), FontConverter.VniToTcvn(FontConverter.UniToVni(end)));
+			}
 		}
 	}
 }
