@@ -1,5 +1,6 @@
 // Shared by the server stand-ins in stubs/ (licence, file, tile and catalogue servers): listens on
-// 127.0.0.1:<port> and hands each request to the stand-in's Answer, then closes the response.
+// 127.0.0.1:<port> and hands each request to the stand-in's Answer, then closes the response. A
+// request whose answer fails is aborted, and the loop goes on serving.
 using System;
 using System.Net;
 using System.Threading;
@@ -37,8 +38,8 @@ namespace Stubs
 				HttpListenerContext context;
 				try { context = listener.GetContext(); }
 				catch (Exception) { return; }
-				Answer(context);
-				context.Response.Close();
+				try { Answer(context); context.Response.Close(); }
+				catch (Exception) { context.Response.Abort(); }
 			}
 		}
 
