@@ -45,17 +45,25 @@ namespace NorlaZa.Tests
 		private static Control UiThread()
 		{
 			Control control = null;
+			Exception error = null;
 			var ready = new ManualResetEventSlim();
 			var thread = new Thread(() =>
 			{
-				control = new Control();
-				control.CreateControl();
+				try
+				{
+					control = new Control();
+					control.CreateControl();
+				}
+				catch (Exception ex) { error = ex; ready.Set(); return; }
 				ready.Set();
 				Application.Run();
 			}) { IsBackground = true };
 			thread.SetApartmentState(ApartmentState.STA);
 			thread.Start();
-			ready.Wait();
+			if (!ready.Wait(30000))
+				throw new TimeoutException("The UI thread made no control.");
+			if (error != null)
+				ExceptionDispatchInfo.Capture(error).Throw();
 			return control;
 		}
 
