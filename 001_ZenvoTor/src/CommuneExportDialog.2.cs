@@ -28,15 +28,15 @@ namespace ZenvoTor
                 using (System.Net.WebClient client = new System.Net.WebClient())
                 {
                     client.Encoding = Encoding.UTF8;
-                    // Any network or HTTP failure is swallowed and leaves seResult empty, so the
-                    // method returns "" with no message to the user.
+                    // A network or HTTP failure leaves seResult empty and is shown to the user.
                     seResult = client.DownloadString(url);
 
                 }
             }
-            catch
+            catch (Exception ec)
             {
                 seResult = "";
+                DevComponents.DotNetBar.MessageBoxEx.Show(ec.Message, StringTable.GetString(353036), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
             if (seResult != "")
@@ -46,7 +46,7 @@ namespace ZenvoTor
                     Root urlGetJS = JsonConvert.DeserializeObject<Root>(seResult);
 
                     // A null status or a null data list throws here or in the loop below, and the
-                    // outer catch turns that into an empty result, again without a message.
+                    // outer catch turns that into an empty result with a message.
                     if (urlGetJS.status.ToUpper() == StringTable.GetString(352710))
                     {
 
@@ -104,7 +104,7 @@ namespace ZenvoTor
                             // The CSV goes next to the chosen output path with its extension
                             // replaced, so "C:\out\report.xlsx" becomes "C:\out\report" plus the
                             // CSV extension. Path.GetDirectoryName throws on an empty or root
-                            // path, and the catch below turns that into an empty result.
+                            // path, and the catch below turns that into an empty result with a message.
                             csvPath = Path.Combine(Path.GetDirectoryName(outputPath), Path.GetFileNameWithoutExtension(outputPath));
                             csvPath = csvPath + StringTable.GetString(352928);
                             // The file is written with the system default ANSI code page, not
@@ -126,9 +126,10 @@ namespace ZenvoTor
                         csvPath = "";
                     }
                 }
-                catch
+                catch (Exception ec)
                 {
                     csvPath = "";
+                    DevComponents.DotNetBar.MessageBoxEx.Show(ec.Message, StringTable.GetString(353036), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
             // An empty string means failure or nothing exported; otherwise this is the path of the
@@ -155,9 +156,10 @@ namespace ZenvoTor
 
                 }
             }
-            catch
+            catch (Exception ec)
             {
                 seResult = "";
+                DevComponents.DotNetBar.MessageBoxEx.Show(ec.Message, StringTable.GetString(353036), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
             if (seResult != "")
@@ -289,7 +291,7 @@ namespace ZenvoTor
                                 // The Excel export asks for its own save path here, starting from
                                 // the text box value, and ignores outputPath. OverwritePrompt is
                                 // on, so replacing an existing file needs the user's confirmation.
-                                SaveFileDialog dialogPDF = new SaveFileDialog();
+                                using SaveFileDialog dialogPDF = new SaveFileDialog();
                                 dialogPDF.Title = StringTable.GetString(353432);
                                 dialogPDF.CheckFileExists = false;
                                 dialogPDF.OverwritePrompt = true;
@@ -331,9 +333,10 @@ namespace ZenvoTor
                         result = "";
                     }
                 }
-                catch
+                catch (Exception ec)
                 {
                     result = "";
+                    DevComponents.DotNetBar.MessageBoxEx.Show(ec.Message, StringTable.GetString(353036), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
             // This is always "", whether the export succeeded or failed.
@@ -417,7 +420,7 @@ namespace ZenvoTor
         private void BrowseOutputFile(object sender, System.EventArgs e)
         {
             ///excel
-            SaveFileDialog dialogPDF = new SaveFileDialog();
+            using SaveFileDialog dialogPDF = new SaveFileDialog();
             dialogPDF.Title = StringTable.GetString(353795);
             dialogPDF.CheckFileExists = false;
             dialogPDF.OverwritePrompt = false;
@@ -451,11 +454,11 @@ namespace ZenvoTor
             }
             else
             {
-                // The user is warned about an existing file, but the export still goes on.
-                // ExportCsv writes to a path derived from this one and may overwrite it.
+                // An existing file is refused, as Browse refuses it.
                 if (File.Exists(outputPathBox.Text) == true)
                 {
                     DialogResult geuot = DevComponents.DotNetBar.MessageBoxEx.Show(StringTable.GetString(353902) + outputPathBox.Text + StringTable.GetString(354132), StringTable.GetString(353036), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
                 }
             }
 

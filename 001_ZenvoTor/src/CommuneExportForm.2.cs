@@ -58,7 +58,7 @@ namespace ZenvoTor
 
         private void btnBrowse_Click(object sender, EventArgs e)
         {
-            SaveFileDialog sf = new SaveFileDialog();
+            using SaveFileDialog sf = new SaveFileDialog();
             sf.Title = MsgLst.Message(353795);
             // Convert.ToBoolean(1) is true, so each of these options is turned on.
             sf.CreatePrompt = Convert.ToBoolean(1);
@@ -94,6 +94,7 @@ namespace ZenvoTor
             if (Lib.IsFileExists(txtFileName.Text) == true)
             {
                 DialogResult rs = MessageBox.Show(string.Format(MsgLst.Message(353902), txtFileName.Text, MsgLst.Message(354132)), MsgLst.Message(353036), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
             }
 
             string sP = Lib.TCVN3ToUnicode(cboProvince.Text);

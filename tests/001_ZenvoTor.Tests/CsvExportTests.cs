@@ -84,15 +84,23 @@ namespace ZenvoTor.Tests
 		}
 
 		[Fact]
-		public void Export_ReportsAnExistingOutputFileAndStillWritesTheCsv()
+		public void Export_RefusesAnExistingOutputFileWithAMessage()
 		{
 			string output = Path.Combine(dir, "out.xlsx");
 			File.WriteAllText(output, "");
 
-			string csv = Pick(18105, "40", "592", "599", false, output);
-
+			Assert.Equal("", Pick(18105, "40", "592", "599", false, output));
 			Assert.Equal(new[] { "353036|353902" + output + "354132" }, boxes);
-			Assert.Equal(2, Records(csv));
+			Assert.Equal(new[] { output }, Directory.GetFiles(dir));
+		}
+
+		[Fact]
+		public void Export_ReportsACsvThatCannotBeWrittenWithAMessage()
+		{
+			string output = Path.Combine(dir, "missing", "out.xlsx");
+
+			Assert.Equal("", Pick(18107, "558", "592", "599", false, output));
+			Assert.StartsWith("353036|Could not find a part of the path", Assert.Single(boxes));
 		}
 
 		[Fact]

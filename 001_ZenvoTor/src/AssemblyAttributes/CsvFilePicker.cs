@@ -11,7 +11,7 @@ namespace AssemblyAttributes
 		/// </summary>
 		public static void PickCsvFile(ref string fileName)
 		{
-			CommuneExportDialog dlgPccccr = new CommuneExportDialog(fileName);
+			using CommuneExportDialog dlgPccccr = new CommuneExportDialog(fileName);
 			DialogResult dialogResult = dlgPccccr.ShowDialog();
 			// The dialog result is not checked; only FileCSV decides the outcome, and an empty one
 			// clears fileName.
