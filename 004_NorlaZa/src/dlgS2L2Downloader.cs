@@ -222,6 +222,12 @@ namespace NorlaZa
 
                         UpdateUI(() =>
                         {
+                            // A thumbnail that comes back after another item was selected is dropped.
+                            if (lbTiles.SelectedIndex == -1 || _foundFeatures[lbTiles.SelectedIndex] != feature)
+                            {
+                                croppedBmp.Dispose();
+                                return;
+                            }
                             // The old image is disposed here. The new bitmap belongs to
                             // pbThumbnail until it is replaced in turn.
                             if (pbThumbnail.Image != null)
@@ -463,6 +469,7 @@ namespace NorlaZa
             // handler ignores.
             lbTiles.Items.Clear();
             _foundFeatures.Clear();
+            pbThumbnail.Image?.Dispose();
             pbThumbnail.Image = null;
 
             string aspect = "sentinel-2-l2a";
@@ -580,7 +587,7 @@ namespace NorlaZa
                 {
                     Bitmap bmp = new Bitmap(s);
                     // TẠO FORM XEM CHI TIẾT
-                    Form f = new Office2007Form
+                    using Form f = new Office2007Form
                     {
                         Text = "Ảnh: " + dateInfo + " - "+ tileName + " - Mây: "+ cloudInfo + " - (Cuộn chuột để Zoom - Chuột trái để kéo)",
                         Size = new Size(800, 600),
@@ -1207,7 +1214,6 @@ namespace NorlaZa
             this.pbThumbnail.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this.pbThumbnail.TabIndex = 12;
             this.pbThumbnail.TabStop = false;
-            this.pbThumbnail.Click += new System.EventHandler(this.pbThumbnail_Click);
             this.pbThumbnail.DoubleClick += new System.EventHandler(this.pbThumbnail_DoubleClick);
             // 
             // groupPanel3

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -172,6 +173,42 @@ namespace NorlaZa.Tests
 			}
 			// MapInfo is absent: its lookup fails and the log says so.
 			Assert.Contains("Không tìm thấy MapInfo đang chạy.", Find<RichTextBox>("rtbLog").Text);
+		}
+
+		[Fact]
+		public void DoubleClickOnTheThumbnail_OpensOnePreview()
+		{
+			int opened = 0;
+			var previews = new HashSet<Form>();
+			using (Catalogue())
+				Show(async () =>
+				{
+					await Search();
+					Find<ListBox>("lbTiles").SelectedIndex = 0;
+					var thumbnail = Find<PictureBox>("pbThumbnail");
+					await Until(() => thumbnail.Image != null);
+					Func<int> fetches = () => Find<RichTextBox>("rtbLog").Text.Split(new[] { "Đang trích xuất vùng ảnh" }, StringSplitOptions.None).Length - 1;
+					var timer = new System.Windows.Forms.Timer { Interval = 100, Enabled = true };
+					// Closes the preview on top, the last one opened.
+					timer.Tick += (s, e) =>
+					{
+						Form preview = Application.OpenForms.Cast<Form>().LastOrDefault(f => f != dialog && f.Visible);
+						if (preview != null)
+						{
+							previews.Add(preview);
+							preview.Close();
+						}
+					};
+					// A double-click raises Click on the first release and DoubleClick on the second.
+					foreach (string click in new[] { "OnClick", "OnDoubleClick" })
+						typeof(Control).GetMethod(click, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(thumbnail, new object[] { EventArgs.Empty });
+					opened = fetches();
+					await Until(() => previews.Count == opened && !previews.Any(f => f.Visible));
+					timer.Dispose();
+					dialog.Close();
+				});
+
+			Assert.Equal(1, opened);
 		}
 
 		[Fact]
