@@ -310,8 +310,14 @@ namespace App.Holders
             }
             byte[] buffer = new byte[length];
             fileGDBStream.Seek(offset, SeekOrigin.Begin);
-            // A single Read is trusted to fill the buffer; a short read leaves the tail as zeros.
-            fileGDBStream.Read(buffer, 0, length);
+            // Reads until the buffer is full; a stream that ends first is an invalid file.
+            int read = 0, count;
+            while (read < length && (count = fileGDBStream.Read(buffer, read, length - read)) > 0)
+                read += count;
+            if (read < length)
+            {
+                throw new InvalidOperationException(InvalidGDBFileString);
+            }
             return buffer;
         }
         private static bool HasSignature(byte[] buffer, uint signature)

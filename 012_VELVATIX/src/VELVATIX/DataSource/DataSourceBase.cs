@@ -136,12 +136,10 @@ namespace VELVATIX.DataSource
         /// <returns></returns>
         private bool ByteArrayCompare(byte[] a, byte[] b)
         {
-            // With equal lengths, only the bytes at offsets 0, 1024, 2048 and so on are compared.
-            // For example, 3000-byte arrays are checked at 0, 1024 and 2048. Two empty arrays
-            // count as equal.
+            // With equal lengths, every byte is compared. Two empty arrays count as equal.
             if (a.Length != b.Length) return false;
 
-            for (int i = 0; i < a.Length; i += 1024)
+            for (int i = 0; i < a.Length; i++)
             {
                 if (a[i] != b[i]) return false;
             }

@@ -88,17 +88,17 @@ namespace VELVATIX.Util
             DateTime now = DateTime.Now;
             stringBuilder.Append(now.Year);
             now = DateTime.Now;
-            stringBuilder.Append(now.Month);
+            stringBuilder.Append(now.Month.ToString("00"));
             now = DateTime.Now;
-            stringBuilder.Append(now.Day);
+            stringBuilder.Append(now.Day.ToString("00"));
             now = DateTime.Now;
-            stringBuilder.Append(now.Hour);
+            stringBuilder.Append(now.Hour.ToString("00"));
             now = DateTime.Now;
-            stringBuilder.Append(now.Minute);
+            stringBuilder.Append(now.Minute.ToString("00"));
             now = DateTime.Now;
-            stringBuilder.Append(now.Second);
-            // Parts are not zero-padded, so month 1 with day 11 and month 11 with day 1 both give
-            // "111". The key only changes once per second.
+            stringBuilder.Append(now.Second.ToString("00"));
+            // Parts are zero-padded to two digits, so month 1 with day 11 and month 11 with day 1
+            // give "0111" and "1101". The key only changes once per second.
             PortRegistry.Ports[port].Host.Services[servicename].MemcachedValidKey = stringBuilder.ToString();
             return string.Empty;
         }
