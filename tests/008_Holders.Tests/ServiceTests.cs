@@ -60,7 +60,7 @@ namespace Holders.Tests
 		}
 
 		[Fact]
-		public void ARunnerThatFailsIsLoggedAndTheServiceStaysUp()
+		public void ARunnerThatFailsIsLoggedAndFailsTheStart()
 		{
 			var written = new StringWriter();
 			var listener = new TextWriterTraceListener(written);
@@ -73,7 +73,8 @@ namespace Holders.Tests
 				{
 					// The service's port is taken: its map's service cannot be made.
 					DataSourceCustomOnlineMaps.CustomOnlineMaps.Add(new CustomOnlineMap { Name = "map", MainUrl = "http://127.0.0.1:18898/{z}/{x}/{y}" });
-					Call(service, "OnStart", new object[] { new string[0] });
+					var failure = Assert.Throws<TargetInvocationException>(() => Call(service, "OnStart", new object[] { new string[0] }));
+					Assert.IsType<InvalidOperationException>(failure.InnerException);
 					Assert.Null(service.Runner);
 					listener.Flush();
 					Assert.Contains("276: System.InvalidOperationException", written.ToString());

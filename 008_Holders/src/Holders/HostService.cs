@@ -22,12 +22,13 @@ internal sealed class HostService : ServiceBase {
    
    protected override void OnStart(string[] args) {
        try {
-           // A failure here is logged, not rethrown, so the service still reports started with
-           // Runner left null, and OnStop then skips the stop call.
+           // A failure here is logged and rethrown, so the service fails to start with
+           // Runner left null.
            Runner = new JobRunner();
        }
        catch (Exception ex) {
            InstanceHolder074.Invoke((LogLevel)ConfigReader.GetInt(676), ex, MessageCatalog.Get(276));
+           throw;
        } 
    }
 

@@ -258,7 +258,7 @@ namespace Holders
             localVersion = ReadTextFile(versionFile);
             remoteVersion = DownloadText(MessageCatalog.GetString(7799));
 
-            if (localVersion != remoteVersion)
+            if (remoteVersion != "" && localVersion != remoteVersion)
             {
                 UpdateNoticeWindow updateWindow = new UpdateNoticeWindow(localVersion, remoteVersion);
                 updateWindow.ShowDialog();
@@ -433,7 +433,7 @@ namespace Holders
             hMenu = GetSystemMenu(hWnd, false);
             if (hMenu != IntPtr.Zero)
             {
-                EnableMenuItem(hMenu, SC_CLOSE, MF_BYCOMMAND);
+                EnableMenuItem(hMenu, SC_CLOSE, MF_BYCOMMAND | MF_GRAYED);
             }
         }
 
@@ -561,7 +561,7 @@ namespace Holders
                 }
                 catch
                 {
-                    result = "";
+                    throw;
                 }
                 return result;
             }
@@ -597,7 +597,7 @@ namespace Holders
             IWshRuntimeLibrary.WshShell shell = new IWshRuntimeLibrary.WshShell(); //Create a new WshShell Interface
             IWshRuntimeLibrary.IWshShortcut Shortcut;
 
-            string desktopFolder = Environment.GetFolderPath(Environment.SpecialFolder.CommonDesktopDirectory);
+            string desktopFolder = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
             string shortcutFilePath = desktopFolder + MessageCatalog.GetString(5774);
 
             if (File.Exists(shortcutFilePath))
