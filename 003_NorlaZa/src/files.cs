@@ -261,7 +261,7 @@ namespace NorlaZa
 		}
 		public static string BrowseForFolder(string sDescription, string sFolder)
 		{
-			CommonOpenFileDialog dialog = new CommonOpenFileDialog
+			using CommonOpenFileDialog dialog = new CommonOpenFileDialog
 			{
 				Title = sDescription,
 				IsFolderPicker = true,
@@ -288,7 +288,7 @@ namespace NorlaZa
 		/// </summary>
 		public static int OpenFilesDlg(string sTitle, string sStartFolder, string sDisplayName, string sExtensionList)
 		{
-			CommonOpenFileDialog dialog = new CommonOpenFileDialog
+			using CommonOpenFileDialog dialog = new CommonOpenFileDialog
 			{
 				IsFolderPicker = false,
 				Multiselect = true,
