@@ -927,11 +927,6 @@ namespace NorlaZa
             }
         }
 
-        private async void pbThumbnail_Click(object sender, EventArgs e)
-        {
-            await ShowImagePreview();
-        }
-
         private void btnAbout_Click(object sender, EventArgs e)
         {
             Office2007Form frmAbout = new dlgAbout();

@@ -551,17 +551,10 @@ namespace Holders
             try
             {
                 string result = "";
-                try
+                using (WebClient client = new WebClient())
                 {
-                    using (WebClient client = new WebClient())
-                    {
-                        client.Proxy = WebRequest.DefaultWebProxy;
-                        result = client.DownloadString(url);
-                    }
-                }
-                catch
-                {
-                    throw;
+                    client.Proxy = WebRequest.DefaultWebProxy;
+                    result = client.DownloadString(url);
                 }
                 return result;
             }
