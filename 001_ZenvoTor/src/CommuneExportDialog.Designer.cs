@@ -5,18 +5,18 @@ namespace ZenvoTor
         private void InitializeComponent()
         {
             this.provinceComboBox = new DevComponents.DotNetBar.Controls.ComboBoxEx();
-            this.labelDepartment = new DevComponents.DotNetBar.LabelX();
+            this.provinceLabel = new DevComponents.DotNetBar.LabelX();
             this.districtLabel = new DevComponents.DotNetBar.LabelX();
             this.districtComboBox = new DevComponents.DotNetBar.Controls.ComboBoxEx();
             this.communeLabel = new DevComponents.DotNetBar.LabelX();
             this.communeComboBox = new DevComponents.DotNetBar.Controls.ComboBoxEx();
-            this.checkBoxIncludeHeader = new DevComponents.DotNetBar.Controls.CheckBoxX();
+            this.checkBoxForestOnly = new DevComponents.DotNetBar.Controls.CheckBoxX();
             this.hintLabel = new DevComponents.DotNetBar.LabelX();
             this.outputPathBox = new DevComponents.DotNetBar.Controls.TextBoxX();
-            this.buttonClear = new DevComponents.DotNetBar.ButtonX();
+            this.buttonExportExcel = new DevComponents.DotNetBar.ButtonX();
             this.buttonBrowse = new DevComponents.DotNetBar.ButtonX();
-            this.buttonCancel = new DevComponents.DotNetBar.ButtonX();
-            this.buttonOk = new DevComponents.DotNetBar.ButtonX();
+            this.buttonClose = new DevComponents.DotNetBar.ButtonX();
+            this.buttonExportCsv = new DevComponents.DotNetBar.ButtonX();
             this.SuspendLayout();
 
             this.provinceComboBox.DisplayMember = "ProvinceName";
@@ -32,13 +32,13 @@ namespace ZenvoTor
             this.provinceComboBox.ValueMember = "ProvinceCode";
             this.provinceComboBox.SelectedIndexChanged += new System.EventHandler(this.OnProvinceChanged);
 
-            this.labelDepartment.AutoSize = true;
-            this.labelDepartment.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
-            this.labelDepartment.Location = new System.Drawing.Point(3, 18);
-            this.labelDepartment.Name = "lbProvince";
-            this.labelDepartment.Size = new System.Drawing.Size(83, 15);
-            this.labelDepartment.TabIndex = 0;
-            this.labelDepartment.Text = "Tỉnh:";
+            this.provinceLabel.AutoSize = true;
+            this.provinceLabel.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+            this.provinceLabel.Location = new System.Drawing.Point(3, 18);
+            this.provinceLabel.Name = "lbProvince";
+            this.provinceLabel.Size = new System.Drawing.Size(83, 15);
+            this.provinceLabel.TabIndex = 0;
+            this.provinceLabel.Text = "Tỉnh:";
 
             this.districtLabel.AutoSize = true;
             this.districtLabel.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
@@ -81,13 +81,13 @@ namespace ZenvoTor
             this.communeComboBox.TabIndex = 5;
             this.communeComboBox.ValueMember = "CommuneCode";
 
-            this.checkBoxIncludeHeader.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
-            this.checkBoxIncludeHeader.Location = new System.Drawing.Point(3, 93);
-            this.checkBoxIncludeHeader.Name = "chkSaveErrInFile";
-            this.checkBoxIncludeHeader.Size = new System.Drawing.Size(149, 18);
-            this.checkBoxIncludeHeader.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-            this.checkBoxIncludeHeader.TabIndex = 6;
-            this.checkBoxIncludeHeader.Text = "Lưu thông tin lỗi vào file:";
+            this.checkBoxForestOnly.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+            this.checkBoxForestOnly.Location = new System.Drawing.Point(3, 93);
+            this.checkBoxForestOnly.Name = "chkSaveErrInFile";
+            this.checkBoxForestOnly.Size = new System.Drawing.Size(149, 18);
+            this.checkBoxForestOnly.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.checkBoxForestOnly.TabIndex = 6;
+            this.checkBoxForestOnly.Text = "Lưu thông tin lỗi vào file:";
 
             this.hintLabel.AutoSize = true;
             this.hintLabel.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
@@ -106,16 +106,16 @@ namespace ZenvoTor
             this.outputPathBox.Size = new System.Drawing.Size(222, 20);
             this.outputPathBox.TabIndex = 8;
 
-            this.buttonClear.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-            this.buttonClear.ColorTable = DevComponents.DotNetBar.eButtonColor.BlueWithBackground;
-            this.buttonClear.Image = global::AssemblyAttributes.ImageResources.Action_Export_ToExcel;
-            this.buttonClear.Location = new System.Drawing.Point(12, 160);
-            this.buttonClear.Name = "btnExport";
-            this.buttonClear.Size = new System.Drawing.Size(85, 23);
-            this.buttonClear.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-            this.buttonClear.TabIndex = 10;
-            this.buttonClear.Text = "Xuất excel";
-            this.buttonClear.Click += new System.EventHandler(this.ExportExcelButtonClick);
+            this.buttonExportExcel.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
+            this.buttonExportExcel.ColorTable = DevComponents.DotNetBar.eButtonColor.BlueWithBackground;
+            this.buttonExportExcel.Image = global::AssemblyAttributes.ImageResources.Action_Export_ToExcel;
+            this.buttonExportExcel.Location = new System.Drawing.Point(12, 160);
+            this.buttonExportExcel.Name = "btnExport";
+            this.buttonExportExcel.Size = new System.Drawing.Size(85, 23);
+            this.buttonExportExcel.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.buttonExportExcel.TabIndex = 10;
+            this.buttonExportExcel.Text = "Xuất excel";
+            this.buttonExportExcel.Click += new System.EventHandler(this.ExportExcelButtonClick);
 
             this.buttonBrowse.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
             this.buttonBrowse.ColorTable = DevComponents.DotNetBar.eButtonColor.BlueWithBackground;
@@ -127,44 +127,44 @@ namespace ZenvoTor
             this.buttonBrowse.TabIndex = 9;
             this.buttonBrowse.Click += new System.EventHandler(this.BrowseOutputFile);
 
-            this.buttonCancel.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-            this.buttonCancel.ColorTable = DevComponents.DotNetBar.eButtonColor.BlueWithBackground;
-            this.buttonCancel.Image = global::AssemblyAttributes.ImageResources.Close_16x16;
-            this.buttonCancel.Location = new System.Drawing.Point(201, 160);
-            this.buttonCancel.Name = "btnClose";
-            this.buttonCancel.Size = new System.Drawing.Size(56, 23);
-            this.buttonCancel.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-            this.buttonCancel.TabIndex = 12;
-            this.buttonCancel.Text = "Đóng";
-            this.buttonCancel.Click += new System.EventHandler(this.CloseButtonClick);
+            this.buttonClose.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
+            this.buttonClose.ColorTable = DevComponents.DotNetBar.eButtonColor.BlueWithBackground;
+            this.buttonClose.Image = global::AssemblyAttributes.ImageResources.Close_16x16;
+            this.buttonClose.Location = new System.Drawing.Point(201, 160);
+            this.buttonClose.Name = "btnClose";
+            this.buttonClose.Size = new System.Drawing.Size(56, 23);
+            this.buttonClose.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.buttonClose.TabIndex = 12;
+            this.buttonClose.Text = "Đóng";
+            this.buttonClose.Click += new System.EventHandler(this.CloseButtonClick);
 
-            this.buttonOk.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-            this.buttonOk.ColorTable = DevComponents.DotNetBar.eButtonColor.BlueWithBackground;
-            this.buttonOk.Image = global::AssemblyAttributes.ImageResources.mapinfo_16x16;
-            this.buttonOk.Location = new System.Drawing.Point(103, 160);
-            this.buttonOk.Name = "btnMap";
-            this.buttonOk.Size = new System.Drawing.Size(95, 23);
-            this.buttonOk.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-            this.buttonOk.TabIndex = 11;
-            this.buttonOk.Text = "Bản đồ";
-            this.buttonOk.Click += new System.EventHandler(this.ExportCsvButtonClick);
+            this.buttonExportCsv.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
+            this.buttonExportCsv.ColorTable = DevComponents.DotNetBar.eButtonColor.BlueWithBackground;
+            this.buttonExportCsv.Image = global::AssemblyAttributes.ImageResources.mapinfo_16x16;
+            this.buttonExportCsv.Location = new System.Drawing.Point(103, 160);
+            this.buttonExportCsv.Name = "btnMap";
+            this.buttonExportCsv.Size = new System.Drawing.Size(95, 23);
+            this.buttonExportCsv.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.buttonExportCsv.TabIndex = 11;
+            this.buttonExportCsv.Text = "Bản đồ";
+            this.buttonExportCsv.Click += new System.EventHandler(this.ExportCsvButtonClick);
 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(259, 186);
             this.ControlBox = false;
-            this.Controls.Add(this.buttonClear);
+            this.Controls.Add(this.buttonExportExcel);
             this.Controls.Add(this.outputPathBox);
             this.Controls.Add(this.buttonBrowse);
             this.Controls.Add(this.hintLabel);
-            this.Controls.Add(this.checkBoxIncludeHeader);
-            this.Controls.Add(this.buttonCancel);
-            this.Controls.Add(this.buttonOk);
+            this.Controls.Add(this.checkBoxForestOnly);
+            this.Controls.Add(this.buttonClose);
+            this.Controls.Add(this.buttonExportCsv);
             this.Controls.Add(this.communeLabel);
             this.Controls.Add(this.communeComboBox);
             this.Controls.Add(this.districtLabel);
             this.Controls.Add(this.districtComboBox);
-            this.Controls.Add(this.labelDepartment);
+            this.Controls.Add(this.provinceLabel);
             this.Controls.Add(this.provinceComboBox);
             this.DoubleBuffered = true;
             this.EnableGlass = false;

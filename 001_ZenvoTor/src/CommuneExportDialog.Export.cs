@@ -469,7 +469,7 @@ namespace ZenvoTor
             string outputPath = outputPathBox.Text;
 
             // This checkbox supplies the forestOnly filter passed to the exports.
-            bool forestOnly = checkBoxIncludeHeader.Checked;
+            bool forestOnly = checkBoxForestOnly.Checked;
 
             lastExportPath = "";
             // lastExportPath is cleared first, so a failed export leaves it empty rather than
@@ -488,7 +488,7 @@ namespace ZenvoTor
 
             string outputPath = outputPathBox.Text;
 
-            bool forestOnly = checkBoxIncludeHeader.Checked;
+            bool forestOnly = checkBoxForestOnly.Checked;
 
             // The returned value is always empty, so it carries no success signal; the dialog
             // stays open after an Excel export.

@@ -9,7 +9,7 @@ namespace ZenvoTor
     {
         private ComboBoxEx provinceComboBox;
 
-        private LabelX labelDepartment;
+        private LabelX provinceLabel;
 
         private LabelX districtLabel;
 
@@ -19,11 +19,11 @@ namespace ZenvoTor
 
         private ComboBoxEx communeComboBox;
 
-        private ButtonX buttonOk;
+        private ButtonX buttonExportCsv;
 
-        private ButtonX buttonCancel;
+        private ButtonX buttonClose;
 
-        private CheckBoxX checkBoxIncludeHeader;
+        private CheckBoxX checkBoxForestOnly;
 
         private LabelX hintLabel;
 
@@ -31,7 +31,7 @@ namespace ZenvoTor
 
         private TextBoxX outputPathBox;
 
-        private ButtonX buttonClear;
+        private ButtonX buttonExportExcel;
 
         private List<Commune> allCommunes = new List<Commune>();
 
