@@ -43,24 +43,24 @@ namespace ZenvoTor
             {
                 try
                 {
-                    Root urlGetJS = JsonConvert.DeserializeObject<Root>(seResult);
+                    Root root = JsonConvert.DeserializeObject<Root>(seResult);
 
                     // A null status or a null data list throws here or in the loop below, and the
                     // outer catch turns that into an empty result with a message.
-                    if (urlGetJS.status.ToUpper() == StringTable.GetString(352710))
+                    if (root.status.ToUpper() == StringTable.GetString(352710))
                     {
 
                         //kiểm tra dữ liệu
-                        List<Datum> cbAll = urlGetJS.data;
+                        List<Datum> sessions = root.data;
 
                         string content = "";
                         string contentAdd = "";
                         //Kiểm tra dữ liệu truyền vào
                         count = 0;
                         content = StringTable.GetString(352715);
-                        foreach (Datum aItem in cbAll)
+                        foreach (Datum session in sessions)
                         {
-                            foreach (FirePoint element in aItem.fire_points)
+                            foreach (FirePoint element in session.fire_points)
                             {
                                 // The same three-level filter as the Excel export. A level set to
                                 // its "all" value accepts any code, so a province-only choice
@@ -116,7 +116,7 @@ namespace ZenvoTor
                         {
                             // No matching hotspot means no file is written; the user is told and
                             // an empty path is returned, so the caller keeps the dialog open.
-                            DialogResult geuot = DevComponents.DotNetBar.MessageBoxEx.Show(StringTable.GetString(352937), StringTable.GetString(353036), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                            DevComponents.DotNetBar.MessageBoxEx.Show(StringTable.GetString(352937), StringTable.GetString(353036), MessageBoxButtons.OK, MessageBoxIcon.Information);
                             csvPath = "";
                         }
 
@@ -166,12 +166,12 @@ namespace ZenvoTor
             {
                 try
                 {
-                    Root urlGetJS = JsonConvert.DeserializeObject<Root>(seResult);
-                    if (urlGetJS.status.ToUpper() == StringTable.GetString(352710))
+                    Root root = JsonConvert.DeserializeObject<Root>(seResult);
+                    if (root.status.ToUpper() == StringTable.GetString(352710))
                     {
 
                         //kiểm tra dữ liệu
-                        List<Datum> cbAll = urlGetJS.data;
+                        List<Datum> sessions = root.data;
 
                         //Kiểm tra dữ liệu truyền vào
                         count = 0;
@@ -202,9 +202,9 @@ namespace ZenvoTor
                             }
 
                             // hiển thị dữ liệu cột 
-                            foreach (Datum aItem in cbAll)
+                            foreach (Datum session in sessions)
                             {
-                                foreach (FirePoint element in aItem.fire_points)
+                                foreach (FirePoint element in session.fire_points)
                                 {
                                     // Each level is matched only when its code differs from the
                                     // "all" value used to reset the combo boxes; otherwise every
@@ -291,27 +291,26 @@ namespace ZenvoTor
                                 // The Excel export asks for its own save path here, starting from
                                 // the text box value, and ignores outputPath. OverwritePrompt is
                                 // on, so replacing an existing file needs the user's confirmation.
-                                using SaveFileDialog dialogPDF = new SaveFileDialog();
-                                dialogPDF.Title = StringTable.GetString(353432);
-                                dialogPDF.CheckFileExists = false;
-                                dialogPDF.OverwritePrompt = true;
-                                dialogPDF.ValidateNames = true;
-                                dialogPDF.CheckPathExists = true;
-                                dialogPDF.CreatePrompt = false;
-                                dialogPDF.DefaultExt = StringTable.GetString(353487);
-                                dialogPDF.Filter = StringTable.GetString(353496);
-                                dialogPDF.FilterIndex = 1;
-                                dialogPDF.RestoreDirectory = true;
-                                dialogPDF.FileName = outputPathBox.Text;
-                                DialogResult dlgResultPDF = dialogPDF.ShowDialog();
-                                if (dlgResultPDF == DialogResult.OK)
+                                using SaveFileDialog saveDialog = new SaveFileDialog();
+                                saveDialog.Title = StringTable.GetString(353432);
+                                saveDialog.CheckFileExists = false;
+                                saveDialog.OverwritePrompt = true;
+                                saveDialog.ValidateNames = true;
+                                saveDialog.CheckPathExists = true;
+                                saveDialog.CreatePrompt = false;
+                                saveDialog.DefaultExt = StringTable.GetString(353487);
+                                saveDialog.Filter = StringTable.GetString(353496);
+                                saveDialog.FilterIndex = 1;
+                                saveDialog.RestoreDirectory = true;
+                                saveDialog.FileName = outputPathBox.Text;
+                                if (saveDialog.ShowDialog() == DialogResult.OK)
                                 {
                                     try
                                     {
                                         // A save failure is reported to the user with the
                                         // exception message; result stays empty either way.
-                                        excelPackage.SaveAs(new FileInfo(dialogPDF.FileName));
-                                        DevComponents.DotNetBar.MessageBoxEx.Show(StringTable.GetString(353551) + dialogPDF.FileName, StringTable.GetString(353036),
+                                        excelPackage.SaveAs(new FileInfo(saveDialog.FileName));
+                                        DevComponents.DotNetBar.MessageBoxEx.Show(StringTable.GetString(353551) + saveDialog.FileName, StringTable.GetString(353036),
                                             MessageBoxButtons.OK, MessageBoxIcon.Information);
                                     }
                                     catch (Exception ec)
@@ -323,7 +322,7 @@ namespace ZenvoTor
                             }
                             else
                             {
-                                DialogResult geuot = DevComponents.DotNetBar.MessageBoxEx.Show(StringTable.GetString(352937), StringTable.GetString(353036), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                DevComponents.DotNetBar.MessageBoxEx.Show(StringTable.GetString(352937), StringTable.GetString(353036), MessageBoxButtons.OK, MessageBoxIcon.Information);
                                 result = "";
                             }
                         }
@@ -420,28 +419,27 @@ namespace ZenvoTor
         private void BrowseOutputFile(object sender, System.EventArgs e)
         {
             ///excel
-            using SaveFileDialog dialogPDF = new SaveFileDialog();
-            dialogPDF.Title = StringTable.GetString(353795);
-            dialogPDF.CheckFileExists = false;
-            dialogPDF.OverwritePrompt = false;
-            dialogPDF.ValidateNames = true;
-            dialogPDF.CheckPathExists = true;
-            dialogPDF.DefaultExt = StringTable.GetString(353852);
-            dialogPDF.Filter = StringTable.GetString(353859);
-            dialogPDF.FilterIndex = 1;
-            dialogPDF.RestoreDirectory = true;
-            dialogPDF.FileName = outputPathBox.Text;
-            DialogResult dlgResultPDF = dialogPDF.ShowDialog();
-            if (dlgResultPDF == DialogResult.OK)
+            using SaveFileDialog saveDialog = new SaveFileDialog();
+            saveDialog.Title = StringTable.GetString(353795);
+            saveDialog.CheckFileExists = false;
+            saveDialog.OverwritePrompt = false;
+            saveDialog.ValidateNames = true;
+            saveDialog.CheckPathExists = true;
+            saveDialog.DefaultExt = StringTable.GetString(353852);
+            saveDialog.Filter = StringTable.GetString(353859);
+            saveDialog.FilterIndex = 1;
+            saveDialog.RestoreDirectory = true;
+            saveDialog.FileName = outputPathBox.Text;
+            if (saveDialog.ShowDialog() == DialogResult.OK)
             {
                 // This dialog does not accept an existing file; the user sees an error and
                 // outputPathBox keeps its old value.
-                if (File.Exists(dialogPDF.FileName) == true)
+                if (File.Exists(saveDialog.FileName) == true)
                 {
-                    DevComponents.DotNetBar.MessageBoxEx.Show(StringTable.GetString(353902) + dialogPDF.FileName + StringTable.GetString(353921), StringTable.GetString(353036), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    DevComponents.DotNetBar.MessageBoxEx.Show(StringTable.GetString(353902) + saveDialog.FileName + StringTable.GetString(353921), StringTable.GetString(353036), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 else
-                    outputPathBox.Text = dialogPDF.FileName;
+                    outputPathBox.Text = saveDialog.FileName;
             }
         }
 
@@ -449,7 +447,7 @@ namespace ZenvoTor
         {
             if (outputPathBox.Text == "")
             {
-                DialogResult geuot = DevComponents.DotNetBar.MessageBoxEx.Show(StringTable.GetString(353984), StringTable.GetString(353036), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                DevComponents.DotNetBar.MessageBoxEx.Show(StringTable.GetString(353984), StringTable.GetString(353036), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
             else
@@ -457,7 +455,7 @@ namespace ZenvoTor
                 // An existing file is refused, as Browse refuses it.
                 if (File.Exists(outputPathBox.Text) == true)
                 {
-                    DialogResult geuot = DevComponents.DotNetBar.MessageBoxEx.Show(StringTable.GetString(353902) + outputPathBox.Text + StringTable.GetString(354132), StringTable.GetString(353036), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    DevComponents.DotNetBar.MessageBoxEx.Show(StringTable.GetString(353902) + outputPathBox.Text + StringTable.GetString(354132), StringTable.GetString(353036), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
             }
@@ -492,7 +490,7 @@ namespace ZenvoTor
 
             // The returned value is always empty, so it carries no success signal; the dialog
             // stays open after an Excel export.
-            string exportResult = ExportExcel(apiUrl, outputPath,
+            ExportExcel(apiUrl, outputPath,
                 provinceCode, districtCode, communeCode, forestOnly);
         }
 
