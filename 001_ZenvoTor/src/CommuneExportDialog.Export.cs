@@ -378,18 +378,17 @@ namespace ZenvoTor
         {
             string provinceCode = provinceComboBox.SelectedValue.ToString();
             // Only the rows of the chosen province.
-            List<Commune> cAll = allCommunes
+            List<Commune> provinceCommunes = allCommunes
                 .Where(commune => commune.ProvinceCode == provinceCode).ToList();
 
 
             // allCommunes holds one row per commune; grouping by district keeps the first row of
             // each district as its representative.
-            List<Commune> xCList = cAll
+            List<Commune> districts = provinceCommunes
             .GroupBy(s => s.DistrictCode)
             .Select(group => group.First()).ToList();
 
-            List<Commune> xC = xCList.OrderBy(o => o.DistrictName).ToList();
-            districtComboBox.DataSource = xC;
+            districtComboBox.DataSource = districts.OrderBy(o => o.DistrictName).ToList();
             // This preselects the "all" value, which the export filters treat as no district
             // filter.
             districtComboBox.SelectedValue = StringTable.GetString(592);
@@ -404,12 +403,11 @@ namespace ZenvoTor
             string districtCode = districtComboBox.SelectedValue.ToString();
 
             // A commune shows only if both its keys match the current selections.
-            List<Commune> cAll = allCommunes
+            List<Commune> districtCommunes = allCommunes
                 .Where(commune => commune.ProvinceCode == provinceCode &&
             commune.DistrictCode == districtCode).ToList();
 
-            List<Commune> xC = cAll.OrderBy(o => o.CommuneName).ToList();
-            communeComboBox.DataSource = xC;
+            communeComboBox.DataSource = districtCommunes.OrderBy(o => o.CommuneName).ToList();
             // The "all" value here turns off the commune filter in the exports.
             communeComboBox.SelectedValue = StringTable.GetString(599);
         }
