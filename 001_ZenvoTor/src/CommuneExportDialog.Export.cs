@@ -412,11 +412,8 @@ namespace ZenvoTor
             communeComboBox.SelectedValue = StringTable.GetString(599);
         }
 
-        //BROWER FILE
-
         private void BrowseOutputFile(object sender, System.EventArgs e)
         {
-            ///excel
             using SaveFileDialog saveDialog = new SaveFileDialog();
             saveDialog.Title = StringTable.GetString(353795);
             saveDialog.CheckFileExists = false;
