@@ -1,4 +1,3 @@
-using System.Windows.Forms;
 using ZenvoTor;
 
 namespace AssemblyAttributes
@@ -11,12 +10,12 @@ namespace AssemblyAttributes
 		/// </summary>
 		public static void PickCsvFile(ref string fileName)
 		{
-			using CommuneExportDialog dlgPccccr = new CommuneExportDialog(fileName);
-			DialogResult dialogResult = dlgPccccr.ShowDialog();
+			using CommuneExportDialog dialog = new CommuneExportDialog(fileName);
+			dialog.ShowDialog();
 			// The dialog result is not checked; only FileCSV decides the outcome, and an empty one
 			// clears fileName.
-			if (dlgPccccr.FileCSV != "")
-				fileName = dlgPccccr.FileCSV;
+			if (dialog.FileCSV != "")
+				fileName = dialog.FileCSV;
 			else
 				fileName = "";
 		}
