@@ -60,14 +60,13 @@ namespace ZenvoTor
         {
             using SaveFileDialog sf = new SaveFileDialog();
             sf.Title = MsgLst.Message(353795);
-            // Convert.ToBoolean(1) is true, so each of these options is turned on.
-            sf.CreatePrompt = Convert.ToBoolean(1);
-            sf.OverwritePrompt = Convert.ToBoolean(1);
-            sf.ShowHelp = Convert.ToBoolean(1);
+            sf.CreatePrompt = true;
+            sf.OverwritePrompt = true;
+            sf.ShowHelp = true;
             sf.DefaultExt = MsgLst.Message(353852);
             sf.InitialDirectory = MsgLst.Message(353859);
             sf.FilterIndex = 1;
-            sf.RestoreDirectory = Convert.ToBoolean(1);
+            sf.RestoreDirectory = true;
             sf.FileName = txtFileName.Text;
             if (sf.ShowDialog() == DialogResult.OK)
             {
@@ -88,12 +87,12 @@ namespace ZenvoTor
         {
             if (Lib.IsFileName(txtFileName.Text, "") == true)
             {
-                DialogResult rs = MessageBox.Show(MsgLst.Message(353984), MsgLst.Message(353036), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(MsgLst.Message(353984), MsgLst.Message(353036), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
             if (Lib.IsFileExists(txtFileName.Text) == true)
             {
-                DialogResult rs = MessageBox.Show(string.Format(MsgLst.Message(353902), txtFileName.Text, MsgLst.Message(354132)), MsgLst.Message(353036), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(string.Format(MsgLst.Message(353902), txtFileName.Text, MsgLst.Message(354132)), MsgLst.Message(353036), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
 
@@ -119,7 +118,7 @@ namespace ZenvoTor
             string sC = Lib.TCVN3ToUnicode(cboCommune.Text);
             string sFile = txtFileName.Text;
             bool isForest = chkIsInForest.Checked;
-            string sfile = GeoHelper.GetPCCCRBySPK(this, sURL, sFile, sP, sD, sC, isForest);
+            GeoHelper.GetPCCCRBySPK(this, sURL, sFile, sP, sD, sC, isForest);
         }
 
         /// <summary>
