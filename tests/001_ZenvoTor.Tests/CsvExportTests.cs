@@ -9,7 +9,7 @@ using Xunit;
 
 namespace ZenvoTor.Tests
 {
-	// Z1 as the MapInfo host runs it: PickCsvFile opens the dialog with the address of the hotspot
+	// As the MapInfo host runs it: PickCsvFile opens the dialog with the address of the hotspot
 	// service stand-in, which serves hotspots.json (five hotspots in two provinces, three in forest).
 	public class CsvExportTests
 	{
