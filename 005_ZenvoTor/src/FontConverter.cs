@@ -33,7 +33,7 @@ namespace ZenvoTor
         private static Dictionary<Char, int> dicVniBase;
         private static HashSet<Char> sUni, sTcvn3, sTcvn3Ext;
         private static HashSet<String> sVni;
-        private static HashSet<Char> sUNS;
+        private static HashSet<Char> sVniMark;
         private static HashSet<Char> sVniBase;
         /// <summary>
         /// -1 means the length has not yet been read. The first conversion that needs it sets it,
@@ -111,7 +111,7 @@ namespace ZenvoTor
         }
 
         /// <summary>
-        /// Builds the VNI lookups once. sUNS holds the stand-alone mark characters, and sVniBase
+        /// Builds the VNI lookups once. sVniMark holds the stand-alone mark characters, and sVniBase
         /// holds the characters that may begin a two-character VNI letter.
         /// </summary>
         private static void PrepareVni()
@@ -149,12 +149,12 @@ namespace ZenvoTor
                     sVni.Add(arrVNIChars[i]);
                 }
             }
-            if (sUNS == null)
+            if (sVniMark == null)
             {
-                sUNS = new HashSet<char>();
+                sVniMark = new HashSet<char>();
                 for (int i = 0; i < arrVNIMarkChars.Length; i += 1)
                 {
-                    sUNS.Add(arrVNIMarkChars[i]);
+                    sVniMark.Add(arrVNIMarkChars[i]);
                 }
             }
             if (sVniBase == null)
@@ -231,7 +231,7 @@ namespace ZenvoTor
                         Char cnext = sConv[i + 1];
                         // A base letter followed by a mark keeps the base as written and appends
                         // the Unicode character found at the mark's index.
-                        if (sUNS.Contains(cnext))
+                        if (sVniMark.Contains(cnext))
                         {
                             s += c.ToString() + arrUniChars[dicVni[cnext.ToString()]];
                             i += 2;
@@ -265,7 +265,7 @@ namespace ZenvoTor
                         i += 1;
                     }
                 }
-                else if (sUNS.Contains(c))
+                else if (sVniMark.Contains(c))
                 {
                     if (x != String.Empty)
                     {
@@ -450,7 +450,7 @@ namespace ZenvoTor
                         if (i < len - 1)
                         {
                             Char cnext = sConv[i + 1];
-                            if (sUNS.Contains(cnext))
+                            if (sVniMark.Contains(cnext))
                             {
                                 // The mark's VNI index selects the TCVN3 character, which is
                                 // appended after the unchanged base letter.
@@ -497,7 +497,7 @@ namespace ZenvoTor
                             i += 1;
                         }
                     }
-                    else if (sUNS.Contains(c))
+                    else if (sVniMark.Contains(c))
                     {
                         if (x != String.Empty)
                         {
