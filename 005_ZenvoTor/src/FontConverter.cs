@@ -181,11 +181,10 @@ namespace ZenvoTor
 
             String s = String.Empty;
             Char c;
-            String sTemp = sConv;
             int i = 0;
-            while (i < sTemp.Length)
+            while (i < sConv.Length)
             {
-                c = sTemp[i];
+                c = sConv[i];
                 if (sUni.Contains(c))
                 {
                     // The Unicode index picks the VNI string at the same position, which may be
@@ -309,10 +308,9 @@ namespace ZenvoTor
             if (LenTcvn3 == -1) LenTcvn3 = arrTCVN3Chars.Length;
 
             String s = String.Empty;
-            String sTemp = sConv;
-            for (int i = 0; i < sTemp.Length; i += 1)
+            for (int i = 0; i < sConv.Length; i += 1)
             {
-                Char c = sTemp[i];
+                Char c = sConv[i];
                 if (sUni.Contains(c))
                 {
                     int index = dicUni[c];
@@ -342,11 +340,10 @@ namespace ZenvoTor
             if (LenTcvn3 == -1) LenTcvn3 = arrTCVN3Chars.Length;
 
             String s = String.Empty;
-            String sTemp = sConv;
             int i = 0;
-            while (i < sTemp.Length)
+            while (i < sConv.Length)
             {
-                Char c = sTemp[i];
+                Char c = sConv[i];
                 if (sTcvn3.Contains(c))
                 {
                     s += arrUniChars[dicTcvn3[c]];
@@ -363,14 +360,12 @@ namespace ZenvoTor
         /// </summary>
         public static String UniToUns(String sConv)
         {
-            String sOut;
             // "ấ" decomposes to "a" + U+0302 + U+0301, and removing the marks leaves "a".
             Regex regex = new Regex(@"\p{IsCombiningDiacriticalMarks}+");
             String strFormD = sConv.Normalize(System.Text.NormalizationForm.FormD);
             // đ and Đ have no decomposition in Unicode, so they survive FormD and must be replaced
             // explicitly.
-            sOut = regex.Replace(strFormD, String.Empty).Replace('\u0111', 'd').Replace('\u0110', 'D');
-            return sOut;
+            return regex.Replace(strFormD, String.Empty).Replace('\u0111', 'd').Replace('\u0110', 'D');
         }
 
         /// <summary>
@@ -378,14 +373,12 @@ namespace ZenvoTor
         /// </summary>
         public static String TcvnToUns(String sConv)
         {
-            String sOut = TcvnToUni(sConv);
-            return UniToUns(sOut);
+            return UniToUns(TcvnToUni(sConv));
         }
 
         public static String VniToUns(String sConv)
         {
-            String sOut = VniToUni(sConv);
-            return UniToUns(sOut);
+            return UniToUns(VniToUni(sConv));
         }
 
         /// <summary>
@@ -401,11 +394,10 @@ namespace ZenvoTor
             if (LenVni == -1) LenVni = arrVNIChars.Length;
 
             String s = String.Empty;
-            String sTemp = sConv;
             int i = 0;
-            while (i < sTemp.Length)
+            while (i < sConv.Length)
             {
-                Char c = sTemp[i];
+                Char c = sConv[i];
                 if (sTcvn3.Contains(c))
                 {
                     s += arrVNIChars[dicTcvn3[c]];
