@@ -124,8 +124,8 @@ namespace NorlaZa
 
 		public static void NorlaZaAbout()
 		{
-			dlgAbout f1 = new dlgAbout();
-			f1.ShowDialog();
+			dlgAbout about = new dlgAbout();
+			about.ShowDialog();
 		}
 
 		/// <summary>
@@ -135,14 +135,14 @@ namespace NorlaZa
 		{
 			try
 			{
-				string strName = "";
+				string strLine = "";
 				if (File.Exists(sFile))
 				{
 					StreamReader sr = new StreamReader(sFile);
-					strName = sr.ReadLine();
+					strLine = sr.ReadLine();
 					sr.Close();
 				}
-				return strName;
+				return strLine;
 			}
 			catch
 			{
