@@ -472,7 +472,7 @@ namespace NorlaZa
             pbThumbnail.Image?.Dispose();
             pbThumbnail.Image = null;
 
-            string aspect = "sentinel-2-l2a";
+            string collection = "sentinel-2-l2a";
 
             Log(string.Format("Đang tìm ảnh (Từ {0:dd/MM/yyyy} đến {1:dd/MM/yyyy} - Mây <= {2}%)...",
                 dtpFromDate.Value, dtpToDate.Value, numCloud.Value));
@@ -497,7 +497,7 @@ namespace NorlaZa
                 // most the 100 newest matches come back, and further pages are not requested.
                 var body = new
                 {
-                    collections = new[] { aspect },
+                    collections = new[] { collection },
                     intersects = new JRaw("{ \"type\": \"Polygon\", \"coordinates\": " + coords + " }"),
                     query = new JRaw(string.Format("{{ \"eo:cloud_cover\": {{ \"lte\": {0} }} }}", numCloud.Value)),
                     limit = 100,
