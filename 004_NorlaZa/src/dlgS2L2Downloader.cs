@@ -864,7 +864,7 @@ namespace NorlaZa
             await ShowImagePreview();
         }
 
-        private void dlgSentinelDownloader_FormClosing(object sender, FormClosingEventArgs e)
+        private void dlgS2L2Downloader_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Nếu nút Download bị khóa (tức là đang tải file)
             if (!btnDownload.Enabled)
@@ -1416,7 +1416,7 @@ namespace NorlaZa
             this.Name = "dlgS2L2Downloader";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "LanlaNex - Tải ảnh vệ tinh Server 1";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.dlgSentinelDownloader_FormClosing);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.dlgS2L2Downloader_FormClosing);
             ((System.ComponentModel.ISupportInitialize)(this.dtpFromDate)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.dtpToDate)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.numCloud)).EndInit();
