@@ -552,9 +552,6 @@ namespace NorlaZa
             if (lbTiles.SelectedIndex == -1) return;
             var feature = _foundFeatures[lbTiles.SelectedIndex];
             
-            string collName = feature["collection"]?.ToString();
-           
-            string featureId = feature["id"]?.ToString();
             string tileName = feature["properties"]?["s2:mgrs_tile"]?.ToString();
             string dateInfo = feature["properties"]?["datetime"] != null ? DateTime.Parse(feature["properties"]["datetime"].ToString()).ToLocalTime().ToString("dd/MM/yyyy HH:mm:ss") : "Không rõ ngày giờ";
             string cloudInfo = feature["properties"]?["eo:cloud_cover"] != null ? string.Format("{0:F2}%", double.Parse(feature["properties"]["eo:cloud_cover"].ToString())) : "0%";
