@@ -252,14 +252,13 @@ namespace NorlaZa
         {
             try
             {
-                string dlUrl = "";
                 // InvariantCulture keeps '.' as the decimal point, since a comma would merge with
                 // the list separator. The box goes into the path as minX,minY,maxX,maxY, e.g.
                 // 108.2,11.7,108.7,12.2.tif.
                 string boxStr = string.Join(",", _bbox.Select(b =>
                     b.ToString(System.Globalization.CultureInfo.InvariantCulture)));
 
-                dlUrl = sUrlC.TrimEnd('/') + string.Format("/{0}.tif?collection={1}&item={2}&assets=visual&nodata=0", boxStr, feature["collection"], feature["id"]);
+                string dlUrl = sUrlC.TrimEnd('/') + string.Format("/{0}.tif?collection={1}&item={2}&assets=visual&nodata=0", boxStr, feature["collection"], feature["id"]);
 
                 // Declared outside the using so the size check after the download can still read
                 // it. It is null when the server sends no Content-Length, and then the large-file
@@ -410,8 +409,7 @@ namespace NorlaZa
                     app.Do("Open Table \"" + tabPath + "\" Interactive");
 
                     // 2. Lấy tên bảng gợi nhớ (Dùng biến cục bộ ở đây)
-                    dynamic aliasObj = app.Eval("PathToTableName$(\"" + tabPath + "\")");
-                    string alias = (string)aliasObj;
+                    string alias = (string)app.Eval("PathToTableName$(\"" + tabPath + "\")");
 
                     // 3. Nếu đã có cửa sổ bản đồ thì thêm lớp vào cửa sổ trên cùng
                     if (app.Eval("NumWindows()") != "0")
@@ -806,8 +804,7 @@ namespace NorlaZa
                     string cleanFileName = string.Join("_", fileName.Split(Path.GetInvalidFileNameChars()));
 
                     // Ghép đường dẫn và kiểm tra trùng lặp ngay lập tức
-                    string p = Path.Combine(_saveFolderPath, cleanFileName);
-                    string finalSavePath = GetUniqueFilePath(p);
+                    string finalSavePath = GetUniqueFilePath(Path.Combine(_saveFolderPath, cleanFileName));
                     // Lấy lại tên file thực tế sau khi đã đổi tên (nếu có)
                     string actualFileName = Path.GetFileName(finalSavePath);
                     // Cập nhật log để người dùng biết chính xác tên file đang tải
@@ -926,8 +923,7 @@ namespace NorlaZa
 
         private void btnAbout_Click(object sender, EventArgs e)
         {
-            Office2007Form frmAbout = new dlgAbout();
-            frmAbout.ShowDialog();
+            new dlgAbout().ShowDialog();
         }
 
         private void btnClose_Click(object sender, EventArgs e)
