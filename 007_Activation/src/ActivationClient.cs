@@ -65,7 +65,7 @@ public sealed class ActivationSession
 	public void Dispose()
 	{
 		Dispose2(FeatureFlags.GetValue(456) != 0);
-		VioletGlacier.SuppressFinalize(this);
+		GC.SuppressFinalize(this);
 	}
 
 	/// <summary>
@@ -86,7 +86,7 @@ public static class ActivationExtensions
 	{
 		// A null session is rejected here with an exception rather than reaching the handler
 		// constructor.
-		if (session == null) throw ExceptionFactory.Create(MessageLookup.GetString(3104));
+		if (session == null) throw new ArgumentNullException(MessageLookup.GetString(3104));
 		return new ActivationHandler(session);
 	}
 }
