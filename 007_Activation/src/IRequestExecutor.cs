@@ -11,7 +11,7 @@ namespace Activation
         /// <summary>
         /// Method defaults to GET when omitted.
         /// </summary>
-        Task<ApiResponse> ExecuteAsync(ApiRequest _token, RequestOptions _serviceName, RestSharp.Method _methods = Method.GET);
-        ApiResponse Execute(ApiRequest _token, RequestOptions _serviceName, RestSharp.Method _methods = Method.GET);
+        Task<ApiResponse> ExecuteAsync(ApiRequest request, RequestOptions options, Method method = Method.GET);
+        ApiResponse Execute(ApiRequest request, RequestOptions options, Method method = Method.GET);
     }
 }
