@@ -8,7 +8,7 @@ using RestSharp;
 namespace Activation
 {
     /// <summary>
-    /// Interaction logic for GUISetStamp.xaml
+    /// Interaction logic for ActivationWindow.xaml
     /// </summary>
     public sealed partial class ActivationWindow : Window
     {
