@@ -64,14 +64,14 @@ public sealed class ActivationSession
 
 	public void Dispose()
 	{
-		Dispose2(FeatureFlags.GetValue(456) != 0);
+		Dispose(FeatureFlags.GetValue(456) != 0);
 		GC.SuppressFinalize(this);
 	}
 
 	/// <summary>
 	/// Once disposed is set, later calls leave it unchanged.
 	/// </summary>
-	protected void Dispose2(bool disposing)
+	protected void Dispose(bool disposing)
 	{
 		if (!disposed)
 		{
