@@ -201,7 +201,7 @@ namespace Activation
                 IsoDateTimeConverter idtConvert = new IsoDateTimeConverter();
                 idtConvert.DateTimeFormat = DateFormatString;
                 jsonSetting.Converters = new List<JsonConverter>();
-                jsonSetting.Converters.Add(new AFormatException<ResourceResult, ApiResponse>());
+                jsonSetting.Converters.Add(new ConcreteConverter<ResourceResult, ApiResponse>());
                 jsonSetting.Converters.Add(idtConvert);
 
                 // The body is read as ApiResponse with the listed converters, then cast to

@@ -6,7 +6,7 @@ namespace Activation
     /// <summary>
     /// Json converter that reads the concrete type TConcrete wherever TBase is asked for.
     /// </summary>
-    internal sealed class AFormatException<TConcrete, TBase> : JsonConverter where TConcrete : TBase
+    internal sealed class ConcreteConverter<TConcrete, TBase> : JsonConverter where TConcrete : TBase
     {
         public override bool CanWrite => false;
 
