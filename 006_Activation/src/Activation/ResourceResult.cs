@@ -13,7 +13,7 @@ namespace Activation
         /// <summary>
         /// Sets Result from the reply's result text; only "success" counts as success.
         /// </summary>
-        public void BindDataConvertErrorException()
+        public void FillBaseProperties()
         {
             Result = ResultText == "success";
         }

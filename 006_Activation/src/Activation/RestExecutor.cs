@@ -208,9 +208,9 @@ namespace Activation
                 // ResourceResult; if the deserialized object is not a ResourceResult, the cast
                 // yields null and the method returns null just as for a non-OK status.
                 responseResult = JsonConvert.DeserializeObject(value, typeof(ApiResponse), jsonSetting) as ResourceResult;
-                // BindDataConvertErrorException runs only on a non-null result, so an empty or
+                // FillBaseProperties runs only on a non-null result, so an empty or
                 // unparsable body returns null here without this call.
-                responseResult?.BindDataConvertErrorException();
+                responseResult?.FillBaseProperties();
                 return responseResult;
             }
             else
