@@ -8,14 +8,14 @@ namespace VELVATIX.APP
     {
         public NewLicenseEmptyKeyException() { }
 
-        public NewLicenseEmptyKeyException(string d) : base(d) { }
+        public NewLicenseEmptyKeyException(string message) : base(message) { }
 
-        public NewLicenseEmptyKeyException(string d, Exception e) : base(d, e) { }
+        public NewLicenseEmptyKeyException(string message, Exception inner) : base(message, inner) { }
 
         /// <summary>
         /// Deserialization calls this constructor by reflection; private suffices because the class
         /// is sealed.
         /// </summary>
-        private NewLicenseEmptyKeyException(SerializationInfo d, StreamingContext e) : base(d, e) { }
+        private NewLicenseEmptyKeyException(SerializationInfo info, StreamingContext context) : base(info, context) { }
     }
 }
