@@ -22,7 +22,7 @@ namespace Activation
         /// Starts false and is set only by Dispose2; once true, further Dispose calls change
         /// nothing.
         /// </summary>
-        private System.Boolean disposed;
+        private bool disposed;
 
         /// <summary>
         ///  新しく初期化された ActivationClient クラスのインスタンス。
@@ -65,6 +65,6 @@ namespace Activation
         /// <summary>
         /// このオブジェクトによって使用されているアンマネージ リソースを解放し、オプションでマネージ リソースも解放します。
         /// </summary>
-        protected void Dispose2(System.Boolean disposing) { if (disposed) return; disposed = true; }
+        protected void Dispose2(bool disposing) { if (disposed) return; disposed = true; }
     }
 }

@@ -7,14 +7,14 @@ namespace Activation
         /// <summary>
         /// Only a null client is refused; null or empty settings inside it are not checked here.
         /// </summary>
-        public static Activation.IRequestSender CreateSession(Activation.ActivationClient client)
+        public static IRequestSender CreateSession(ActivationClient client)
         {
             if (client == null)
             {
                 // The exception carries this fixed string as its parameter name.
-                throw (new System.ArgumentNullException("C44F4C96B0FA27E9C49230E04BD49DC7"));
+                throw new ArgumentNullException("C44F4C96B0FA27E9C49230E04BD49DC7");
             }
-            return new Activation.RestExecutor(client);
+            return new RestExecutor(client);
         }
     }
 }
