@@ -19,7 +19,7 @@ namespace Activation
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
         private string secretKey;
         /// <summary>
-        /// Starts false and is set only by Dispose2; once true, further Dispose calls change
+        /// Starts false and is set only by Dispose(bool); once true, further Dispose calls change
         /// nothing.
         /// </summary>
         private bool disposed;
@@ -60,11 +60,11 @@ namespace Activation
         /// <summary>
         ///  このオブジェクトによって使用されているリソースを解放します。
         /// </summary>
-        public void Dispose() { Dispose2(true); GC.SuppressFinalize(this); }
+        public void Dispose() { Dispose(true); GC.SuppressFinalize(this); }
 
         /// <summary>
         /// このオブジェクトによって使用されているアンマネージ リソースを解放し、オプションでマネージ リソースも解放します。
         /// </summary>
-        protected void Dispose2(bool disposing) { if (disposed) return; disposed = true; }
+        protected void Dispose(bool disposing) { if (disposed) return; disposed = true; }
     }
 }
