@@ -230,31 +230,31 @@ namespace Activation
 
             // The checks stop at the first failing field, so the user sees one message per click.
             // Reordering them changes which message appears first.
-            if (firstTextBox.Text.Trim() == "")
+            if (userNameTextBox.Text.Trim() == "")
             {
                 MessageBox.Show(MessageCatalog.GetString(1759), strTitle, (MessageBoxButton)FeatureFlags.GetInt32(304), (MessageBoxImage)FeatureFlags.GetInt32(308));
             }
-            else if (secondTextBox.Text.Trim() == "")
+            else if (passwordTextBox.Text.Trim() == "")
             {
                 MessageBox.Show(MessageCatalog.GetString(1838), strTitle, (MessageBoxButton)FeatureFlags.GetInt32(312), (MessageBoxImage)FeatureFlags.GetInt32(316));
             }
-            else if (thirdTextBox.Text.Trim() == "")
+            else if (departmentTextBox.Text.Trim() == "")
             {
                 MessageBox.Show(MessageCatalog.GetString(1929), strTitle, (MessageBoxButton)FeatureFlags.GetInt32(320), (MessageBoxImage)FeatureFlags.GetInt32(324));
             }
-            else if ((IsVolumeSerialNumber(thirdTextBox.Text.Trim()) ? 1 : 0) == FeatureFlags.GetInt32(328))
+            else if ((IsVolumeSerialNumber(departmentTextBox.Text.Trim()) ? 1 : 0) == FeatureFlags.GetInt32(328))
             {
                 MessageBox.Show(MessageCatalog.GetString(2000), strTitle, (MessageBoxButton)FeatureFlags.GetInt32(332), (MessageBoxImage)FeatureFlags.GetInt32(336));
             }
-            else if (fourthTextBox.Text.Trim() == "")
+            else if (installDateTextBox.Text.Trim() == "")
             {
                 MessageBox.Show(MessageCatalog.GetString(2077), strTitle, (MessageBoxButton)FeatureFlags.GetInt32(340), (MessageBoxImage)FeatureFlags.GetInt32(344));
             }
-            else if (fourthTextBox.Text.Trim().Length < FeatureFlags.GetInt32(348))
+            else if (installDateTextBox.Text.Trim().Length < FeatureFlags.GetInt32(348))
             {
                 MessageBox.Show(MessageCatalog.GetString(2158), strTitle, (MessageBoxButton)FeatureFlags.GetInt32(352), (MessageBoxImage)FeatureFlags.GetInt32(356));
             }
-            else if ((IsMacAddress(fourthTextBox.Text.Trim()) ? 1 : 0) == FeatureFlags.GetInt32(360))
+            else if ((IsMacAddress(installDateTextBox.Text.Trim()) ? 1 : 0) == FeatureFlags.GetInt32(360))
             {
                 MessageBox.Show(MessageCatalog.GetString(2158), strTitle, (MessageBoxButton)FeatureFlags.GetInt32(364), (MessageBoxImage)FeatureFlags.GetInt32(368));
             }
@@ -271,16 +271,16 @@ namespace Activation
                     IRequestSender requestSender = ClientFactory.CreateSession(activationClient);
 
                     RequestOptions request = new RequestOptions();
-                    request.Organization = thirdTextBox.Text.Trim();
+                    request.Organization = departmentTextBox.Text.Trim();
                     request.MachineCode = strAuthKey;
-                    request.UserName = firstTextBox.Text.Trim();
-                    request.SerialNumber = secondTextBox.Text.Trim();
+                    request.UserName = userNameTextBox.Text.Trim();
+                    request.SerialNumber = passwordTextBox.Text.Trim();
                     request.MaxCount = FeatureFlags.GetInt32(384);
                     request.IssueDate = DateTime.Now.Date;
                     request.StartDate = DateTime.Now.Date;
                     request.EndDate = this.CustomOKTime;
                     request.ProductCode = strServerType;
-                    request.Remark = fourthTextBox.Text.Trim();
+                    request.Remark = installDateTextBox.Text.Trim();
 
                     // On success this returns before Close, so the dialog stays open after the
                     // confirmation message.
@@ -299,10 +299,10 @@ namespace Activation
                         MessageBox.Show(response.Message, strTitle, (MessageBoxButton)FeatureFlags.GetInt32(416), (MessageBoxImage)FeatureFlags.GetInt32(420));
                         // Clearing the fields means a retry would fail the empty-field checks
                         // until they are filled again.
-                        secondTextBox.Text = "";
-                        thirdTextBox.Text = "";
-                        fourthTextBox.Text = "";
-                        firstTextBox.Text = "";
+                        passwordTextBox.Text = "";
+                        departmentTextBox.Text = "";
+                        installDateTextBox.Text = "";
+                        userNameTextBox.Text = "";
                     }
                     else
                     {
