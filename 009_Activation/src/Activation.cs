@@ -47,7 +47,7 @@ namespace Activation
         public void Dispose()
         {
             this.Dispose2(FeatureFlags.GetValue(456) != 0);
-            GcProxy.SuppressFinalize(this);
+            GC.SuppressFinalize(this);
         }
 
         protected void Dispose2(bool disposing)
@@ -68,7 +68,7 @@ namespace Activation
         {
             // A null client throws before any ApiClient is built; empty settings are not rejected
             // here.
-            return !(activationClient == null) ? new ApiClient(activationClient) : throw InstanceHolder086.CreateException(ResourceStrings.GetString(3092));
+            return !(activationClient == null) ? new ApiClient(activationClient) : throw new ArgumentNullException(ResourceStrings.GetString(3092));
         }
     }
 }
