@@ -68,7 +68,7 @@ namespace Activation
         {
             // A null client throws before any ApiClient is built; empty settings are not rejected
             // here.
-            return !(activationClient == null) ? new ApiClient(activationClient) : throw new ArgumentNullException(ResourceStrings.GetString(3092));
+            return !(activationClient == null) ? new ApiClient(activationClient) : throw new ArgumentNullException(ResourceStrings.Get(3092));
         }
     }
 }

@@ -8,10 +8,5 @@ namespace Activation
         {
             return id.ToString();
         }
-
-        public static string GetString(int id)
-        {
-            return id.ToString();
-        }
     }
 }
