@@ -1,5 +1,4 @@
 using System;
-using System.Text;
 
 namespace Activation
 {
@@ -55,7 +54,6 @@ namespace Activation
             // Makes repeated Dispose calls no-ops once the flag is set.
             if (this.disposed) { return; }
             this.disposed = FeatureFlags.GetValue(460) != 0;
-            return;
         }
     }
 
@@ -68,7 +66,7 @@ namespace Activation
         {
             // A null client throws before any ApiClient is built; empty settings are not rejected
             // here.
-            return !(activationClient == null) ? new ApiClient(activationClient) : throw new ArgumentNullException(ResourceStrings.Get(3092));
+            return activationClient != null ? new ApiClient(activationClient) : throw new ArgumentNullException(ResourceStrings.Get(3092));
         }
     }
 }
