@@ -47,7 +47,7 @@ namespace Activation
         private void btnOK_Click(object sender, RoutedEventArgs e)
         {
           
-            int index = modeComboBox.SelectedIndex;
+            int index = certificateTypeComboBox.SelectedIndex;
             string subString = "";
             string certificate = "";
             ActivationWindow thisc = this;
@@ -99,31 +99,31 @@ namespace Activation
             RequestData request = null;
             // Checks run in field order and stop at the first failure, so only one warning shows
             // per click; every value is trimmed before it is tested or sent.
-            if (string.Equals("", (firstValueBox.Text.Trim())))
+            if (string.Equals("", (cardNumBox.Text.Trim())))
             {
                 MessageBoxResult mr = MessageBox.Show("证件号码不能为空！", "有一宗", MessageBoxButton.OK, MessageBoxImage.Warning);
             }
-            else if (string.Equals("", (secondValueBox.Text.Trim())))
+            else if (string.Equals("", (userNameBox.Text.Trim())))
             {
                 MessageBoxResult mr = MessageBox.Show("姓名不能为空！", "有一宗", MessageBoxButton.OK, MessageBoxImage.Warning);
             }
-            else if (string.Equals("", (thirdValueBox.Text.Trim())))
+            else if (string.Equals("", (phoneBox.Text.Trim())))
             {
                 MessageBox.Show("联系电话不能为空！", "有一宗", MessageBoxButton.OK, MessageBoxImage.Warning);
             }
-            else if (!CheckMobilePhone(thirdValueBox.Text.Trim()))
+            else if (!CheckMobilePhone(phoneBox.Text.Trim()))
             {
                 MessageBoxResult mr = MessageBox.Show("手机号码格式有误！", "有一宗", MessageBoxButton.OK, MessageBoxImage.Warning);
             }
-            else if (string.Equals("", (fourthValueBox.Text.Trim())))
+            else if (string.Equals("", (telephoneBox.Text.Trim())))
             {
                 MessageBox.Show("手机号码不能为空！", "有一宗", MessageBoxButton.OK, MessageBoxImage.Warning);
             }
-            else if (fourthValueBox.Text.Trim().Length < 7)
+            else if (telephoneBox.Text.Trim().Length < 7)
             {
                 MessageBoxResult mr = MessageBox.Show("固定电话格式有误！", "有一宗", MessageBoxButton.OK, MessageBoxImage.Warning);
             }
-            else if (!CheckLine(fourthValueBox.Text.Trim()))
+            else if (!CheckLine(telephoneBox.Text.Trim()))
             {
                 MessageBox.Show("固定电话格式有误！", "有一宗", MessageBoxButton.OK, MessageBoxImage.Warning);
             }
@@ -138,16 +138,16 @@ namespace Activation
                     executor = SessionFactory.CreateSession(client);
 
                     request = new RequestData();
-                    request.Phone = thirdValueBox.Text.Trim();
+                    request.Phone = phoneBox.Text.Trim();
                     request.MachineCode = modfiy;
-                    request.CardNum = firstValueBox.Text.Trim();
-                    request.UserName = secondValueBox.Text.Trim();
+                    request.CardNum = cardNumBox.Text.Trim();
+                    request.UserName = userNameBox.Text.Trim();
                     request.Type = 1;
                     request.CreateDate = DateTime.Now.Date;
                     request.UpdateDate = DateTime.Now.Date;
                     request.ExpireDate = parts;
                     request.CertificateType = certificate;
-                    request.Telephone = fourthValueBox.Text.Trim();
+                    request.Telephone = telephoneBox.Text.Trim();
 
                     // A Query success ends the handler at once without closing the window, and
                     // Register is then never called. Only a failed Query goes on to Register.
@@ -163,10 +163,10 @@ namespace Activation
                     {
                         MessageBoxResult mr = MessageBox.Show(response.Message, "有一宗", MessageBoxButton.OK, MessageBoxImage.Information);
 
-                        this.secondValueBox.Text = "";
-                        this.thirdValueBox.Text = "";
-                        this.fourthValueBox.Text = "";
-                        this.firstValueBox.Text = "";
+                        this.userNameBox.Text = "";
+                        this.phoneBox.Text = "";
+                        this.telephoneBox.Text = "";
+                        this.cardNumBox.Text = "";
                     }
                     else
                     {
