@@ -101,11 +101,11 @@ namespace Activation
             // per click; every value is trimmed before it is tested or sent.
             if (string.Equals("", (cardNumBox.Text.Trim())))
             {
-                MessageBoxResult mr = MessageBox.Show("证件号码不能为空！", "有一宗", MessageBoxButton.OK, MessageBoxImage.Warning);
+                MessageBox.Show("证件号码不能为空！", "有一宗", MessageBoxButton.OK, MessageBoxImage.Warning);
             }
             else if (string.Equals("", (userNameBox.Text.Trim())))
             {
-                MessageBoxResult mr = MessageBox.Show("姓名不能为空！", "有一宗", MessageBoxButton.OK, MessageBoxImage.Warning);
+                MessageBox.Show("姓名不能为空！", "有一宗", MessageBoxButton.OK, MessageBoxImage.Warning);
             }
             else if (string.Equals("", (phoneBox.Text.Trim())))
             {
@@ -113,7 +113,7 @@ namespace Activation
             }
             else if (!CheckMobilePhone(phoneBox.Text.Trim()))
             {
-                MessageBoxResult mr = MessageBox.Show("手机号码格式有误！", "有一宗", MessageBoxButton.OK, MessageBoxImage.Warning);
+                MessageBox.Show("手机号码格式有误！", "有一宗", MessageBoxButton.OK, MessageBoxImage.Warning);
             }
             else if (string.Equals("", (telephoneBox.Text.Trim())))
             {
@@ -121,7 +121,7 @@ namespace Activation
             }
             else if (telephoneBox.Text.Trim().Length < 7)
             {
-                MessageBoxResult mr = MessageBox.Show("固定电话格式有误！", "有一宗", MessageBoxButton.OK, MessageBoxImage.Warning);
+                MessageBox.Show("固定电话格式有误！", "有一宗", MessageBoxButton.OK, MessageBoxImage.Warning);
             }
             else if (!CheckLine(telephoneBox.Text.Trim()))
             {
@@ -154,14 +154,14 @@ namespace Activation
                     RestResponse response = executor.Execute(ApiOperation.Query, request, Method.POST);
                     if (response.Success)
                     {
-                        MessageBoxResult mr = MessageBox.Show("操作成功！", "有一宗", MessageBoxButton.OK, MessageBoxImage.Information);
+                        MessageBox.Show("操作成功！", "有一宗", MessageBoxButton.OK, MessageBoxImage.Information);
                         return;
                     }
 
                     response = executor.Execute(ApiOperation.Register, request, Method.POST);
                     if (response.Success)
                     {
-                        MessageBoxResult mr = MessageBox.Show(response.Message, "有一宗", MessageBoxButton.OK, MessageBoxImage.Information);
+                        MessageBox.Show(response.Message, "有一宗", MessageBoxButton.OK, MessageBoxImage.Information);
 
                         this.userNameBox.Text = "";
                         this.phoneBox.Text = "";
@@ -170,7 +170,7 @@ namespace Activation
                     }
                     else
                     {
-                        MessageBoxResult mr = MessageBox.Show("操作失败！", "有一宗", MessageBoxButton.OK, MessageBoxImage.Warning);
+                        MessageBox.Show("操作失败！", "有一宗", MessageBoxButton.OK, MessageBoxImage.Warning);
                     }
                 }
                 // The window closes after a finished submission or a cancelled confirmation, but
