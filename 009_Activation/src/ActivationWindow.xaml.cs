@@ -99,15 +99,15 @@ namespace Activation
             RequestData request = null;
             // Checks run in field order and stop at the first failure, so only one warning shows
             // per click; every value is trimmed before it is tested or sent.
-            if (string.Equals("", (cardNumBox.Text.Trim())))
+            if (string.Equals("", cardNumBox.Text.Trim()))
             {
                 MessageBox.Show("证件号码不能为空！", "有一宗", MessageBoxButton.OK, MessageBoxImage.Warning);
             }
-            else if (string.Equals("", (userNameBox.Text.Trim())))
+            else if (string.Equals("", userNameBox.Text.Trim()))
             {
                 MessageBox.Show("姓名不能为空！", "有一宗", MessageBoxButton.OK, MessageBoxImage.Warning);
             }
-            else if (string.Equals("", (phoneBox.Text.Trim())))
+            else if (string.Equals("", phoneBox.Text.Trim()))
             {
                 MessageBox.Show("联系电话不能为空！", "有一宗", MessageBoxButton.OK, MessageBoxImage.Warning);
             }
@@ -115,7 +115,7 @@ namespace Activation
             {
                 MessageBox.Show("手机号码格式有误！", "有一宗", MessageBoxButton.OK, MessageBoxImage.Warning);
             }
-            else if (string.Equals("", (telephoneBox.Text.Trim())))
+            else if (string.Equals("", telephoneBox.Text.Trim()))
             {
                 MessageBox.Show("手机号码不能为空！", "有一宗", MessageBoxButton.OK, MessageBoxImage.Warning);
             }
