@@ -11,7 +11,7 @@ namespace Activation
         /// <summary>
         /// Sends with GET unless the caller passes another RestSharp method.
         /// </summary>
-        RestResponse Execute(ApiOperation request, RequestData auth_token, RestSharp.Method method = RestSharp.Method.GET);
-        Task<RestResponse> ExecuteAsync(ApiOperation request, RequestData auth_token, RestSharp.Method method = RestSharp.Method.GET);
+        RestResponse Execute(ApiOperation operation, RequestData data, RestSharp.Method method = RestSharp.Method.GET);
+        Task<RestResponse> ExecuteAsync(ApiOperation operation, RequestData data, RestSharp.Method method = RestSharp.Method.GET);
     }
 }
