@@ -1,3 +1,5 @@
+using System;
+
 namespace Activation
 {
     /// <summary>
@@ -15,7 +17,7 @@ namespace Activation
             // A null context is rejected before a session is built, so the session never receives
             // null.
             if (galvevanContext == null)
-                throw Holder118.ca1ad60e5518c50817c9748ccccb32346(ResourceStrings.cbb9185a5c40845369ada624021dfb8cb(3116));
+                throw new ArgumentNullException(ResourceStrings.cbb9185a5c40845369ada624021dfb8cb(3116));
 
             // Each call builds a new session bound to the same context object.
             return new SessionHandle(galvevanContext);

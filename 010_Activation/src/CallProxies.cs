@@ -6,14 +6,6 @@ namespace Activation
     // Each proxy below wraps the one framework call that its callers make; the sibling windows
     // make the same calls in plain form.
 
-    internal static class Holder118
-    {
-        public static Exception ca1ad60e5518c50817c9748ccccb32346(string paramName)
-        {
-            return new ArgumentNullException(paramName);
-        }
-    }
-
     internal static class DateConverter
     {
         public static DateTime Convert(ref DateTime value)
