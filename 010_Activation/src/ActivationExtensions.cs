@@ -17,7 +17,7 @@ namespace Activation
             // A null context is rejected before a session is built, so the session never receives
             // null.
             if (galvevanContext == null)
-                throw new ArgumentNullException(ResourceStrings.cbb9185a5c40845369ada624021dfb8cb(3116));
+                throw new ArgumentNullException(ResourceStrings.Get(3116));
 
             // Each call builds a new session bound to the same context object.
             return new SessionHandle(galvevanContext);

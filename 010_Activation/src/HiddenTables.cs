@@ -9,11 +9,6 @@ namespace Activation
         {
             return key.ToString();
         }
-
-        public static string cbb9185a5c40845369ada624021dfb8cb(int key)
-        {
-            return Get(key);
-        }
     }
 
     internal static class FeatureFlags
