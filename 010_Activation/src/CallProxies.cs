@@ -1,5 +1,4 @@
 using System;
-using System.Text.RegularExpressions;
 
 namespace Activation
 {
@@ -19,14 +18,6 @@ namespace Activation
         public static DateTime Adjust(ref DateTime value, double days)
         {
             return value.AddDays(days);
-        }
-    }
-
-    internal static class SelfHolder109
-    {
-        public static bool Invoke(string input, string pattern)
-        {
-            return Regex.IsMatch(input, pattern);
         }
     }
 

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Management;
+using System.Text.RegularExpressions;
 using System.Windows;
 using RestSharp;
 
@@ -37,7 +38,7 @@ namespace Activation
             // caller rejects empty input before this point anyway.
             if (string.IsNullOrEmpty(email))
                 return FeatureFlags.GetInt(180) != 0;
-            return SelfHolder109.Invoke(email, ResourceStrings.Get(702));
+            return Regex.IsMatch(email, ResourceStrings.Get(702));
         }
         private bool IsValidPhone(string phone)
         {
