@@ -1,3 +1,6 @@
+using System.Threading.Tasks;
+using RestSharp;
+
 namespace Activation {
 
 /// <summary>
@@ -8,8 +11,7 @@ public interface IRequestExecutor
     /// <summary>
     /// Optional parameter defaults are bound at the call site, so changing GET recompiles callers.
     /// </summary>
-    ApiResponse Execute(LicenseAction action, RequestOptions options, global::RestSharp.Method method = global::RestSharp.Method.GET);
-    global::System.Threading.Tasks.Task<ApiResponse> ExecuteAsync(LicenseAction action, RequestOptions options, global::RestSharp.Method method = global::RestSharp.Method.GET);
+    ApiResponse Execute(LicenseAction action, RequestOptions options, Method method = Method.GET);
+    Task<ApiResponse> ExecuteAsync(LicenseAction action, RequestOptions options, Method method = Method.GET);
 }
-;
 }

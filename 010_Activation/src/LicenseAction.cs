@@ -5,7 +5,7 @@ namespace Activation
     /// <summary>
     /// Each member's Description text is the key sent to the license service for that action.
     /// </summary>
-    public enum LicenseAction : int
+    public enum LicenseAction
     {
         [Description("slm_undefined")]
         Undefined = 0,
