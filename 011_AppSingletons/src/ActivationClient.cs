@@ -46,7 +46,7 @@ namespace App.Singletons {
 		public void Dispose() {
 			this.Dispose2(FeatureFlags.Get(456) != 0);
 			// Runs on every Dispose call, even when Dispose2 returned early.
-			InstanceHolder038.Run(this);
+			GC.SuppressFinalize(this);
 		}
 
 		protected void Dispose2(bool disposing) {

@@ -1,4 +1,4 @@
-using System.Runtime.CompilerServices;
+using System;
 
 namespace App.Singletons
 {
@@ -8,7 +8,7 @@ namespace App.Singletons
       ActivationClient client)
     {
       // A null client throws instead of producing a wrapper.
-      return client != null ? new ActivationWrapper(client) : throw PaymentGateway.CreateException(Messages.Get(3110));
+      return client != null ? new ActivationWrapper(client) : throw new ArgumentNullException(Messages.Get(3110));
     }
   }
 }
