@@ -66,7 +66,7 @@ namespace Holders
 			// The flag passed is computed from a lookup at run time rather than given as a
 			// literal.
 			Dispose2(ConfigReader.c1c9387ccf16298fbcc69b1428fc4c7fd(456) != 0);
-			InstanceHolder043.ca1ad60e5518c50817c9748ccccb32346(this);
+			GC.SuppressFinalize(this);
 		}
 
 		/// <summary>

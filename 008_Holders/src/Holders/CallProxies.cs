@@ -15,22 +15,6 @@ namespace Holders
 	// a proxy does nothing, and one that gives a text gives its own name as text, as the hidden
 	// tables give their keys.
 
-	internal static class InstanceHolder108
-	{
-		public static Exception ca1ad60e5518c50817c9748ccccb32346(string paramName)
-		{
-			return new ArgumentNullException(paramName);
-		}
-	}
-
-	internal static class InstanceHolder043
-	{
-		public static void ca1ad60e5518c50817c9748ccccb32346(object instance)
-		{
-			GC.SuppressFinalize(instance);
-		}
-	}
-
 	// HostService: setting the service's name and flags (the caller does not show which three
 	// flags; these leave ServiceBase's CanStop as it is), logging, disposing and base disposal.
 

@@ -1,3 +1,5 @@
+using System;
+
 namespace Holders
 {
 	public static class ClientFactory
@@ -8,7 +10,7 @@ namespace Holders
 			// without settings.
 			if (client == null)
 			{
-				throw InstanceHolder108.ca1ad60e5518c50817c9748ccccb32346(MessageCatalog.cbb9185a5c40845369ada624021dfb8cb(3128));
+				throw new ArgumentNullException(MessageCatalog.cbb9185a5c40845369ada624021dfb8cb(3128));
 			}
 			return new ApiClient(client);
 		}
