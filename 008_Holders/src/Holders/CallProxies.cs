@@ -1,12 +1,7 @@
 using System;
-using System.ComponentModel;
-using System.Diagnostics;
-using System.Reflection;
-using System.Reflection.Emit;
 using System.Runtime.InteropServices;
 using System.ServiceProcess;
 using VELVATIX.Service;
-using VELVATIX.Util;
 
 namespace Holders
 {
@@ -15,16 +10,8 @@ namespace Holders
 	// a proxy does nothing, and one that gives a text gives its own name as text, as the hidden
 	// tables give their keys.
 
-	// HostService: setting the service's name and flags (the caller does not show which three
-	// flags; these leave ServiceBase's CanStop as it is), logging, disposing and base disposal.
-
-	internal static class HttpRelay
-	{
-		public static void Invoke(ServiceBase service, string name)
-		{
-			service.ServiceName = name;
-		}
-	}
+	// HostService: three flags of the service (the caller does not show which three; these leave
+	// ServiceBase's CanStop as it is).
 
 	internal static class FirstOptionFlag
 	{
@@ -47,47 +34,6 @@ namespace Holders
 		public static void Invoke(ServiceBase service, bool value)
 		{
 			service.CanShutdown = value;
-		}
-	}
-
-	internal static class InstanceHolder074
-	{
-		public static void Invoke(LogLevel level, Exception exception, string message)
-		{
-			Trace.WriteLine(message + ": " + exception, level.ToString());
-		}
-	}
-
-	internal static class InstanceHolder035
-	{
-		public static IContainer Invoke()
-		{
-			return new Container();
-		}
-	}
-
-	internal static class InstanceHolder1002
-	{
-		public static void Call(IContainer components)
-		{
-			components.Dispose();
-		}
-	}
-
-	internal static class BaseDisposer
-	{
-		/// <summary>
-		/// base.Dispose(disposing): ServiceBase's own Dispose, called without virtual dispatch.
-		/// </summary>
-		public static void Invoke(ServiceBase service, bool disposing)
-		{
-			DynamicMethod method = new DynamicMethod("BaseDispose", null, new[] { typeof(ServiceBase), typeof(bool) }, typeof(ServiceBase), true);
-			ILGenerator il = method.GetILGenerator();
-			il.Emit(OpCodes.Ldarg_0);
-			il.Emit(OpCodes.Ldarg_1);
-			il.Emit(OpCodes.Call, typeof(ServiceBase).GetMethod("Dispose", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(bool) }, null));
-			il.Emit(OpCodes.Ret);
-			method.Invoke(null, new object[] { service, disposing });
 		}
 	}
 

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.ServiceProcess;
 using VELVATIX.Util;
 namespace Holders {
@@ -13,7 +14,7 @@ internal sealed class HostService : ServiceBase {
        Runner = null;
        components = null;
        InitializeComponent();
-       HttpRelay.Invoke(this, MessageCatalog.Get(5087));
+       ServiceName = MessageCatalog.Get(5087);
        FirstOptionFlag.Invoke(this, ConfigReader.GetInt(692) != 0);
        SecondOptionFlag.Invoke(this, ConfigReader.GetInt(696) != 0);
        InstanceHolder066.Invoke(this, ConfigReader.GetInt(700) != 0);
@@ -27,7 +28,7 @@ internal sealed class HostService : ServiceBase {
            Runner = new JobRunner();
        }
        catch (Exception ex) {
-           InstanceHolder074.Invoke((LogLevel)ConfigReader.GetInt(676), ex, MessageCatalog.Get(276));
+           Trace.WriteLine(MessageCatalog.Get(276) + ": " + ex, ((LogLevel)ConfigReader.GetInt(676)).ToString());
            throw;
        } 
    }
@@ -46,7 +47,7 @@ internal sealed class HostService : ServiceBase {
            InstanceHolder071.Call(InstanceHolder130.Invoke(), ConfigReader.GetInt(680));
        }
        catch (Exception ex) {
-           InstanceHolder074.Invoke((LogLevel)ConfigReader.GetInt(684), ex, MessageCatalog.Get(276));
+           Trace.WriteLine(MessageCatalog.Get(276) + ": " + ex, ((LogLevel)ConfigReader.GetInt(684)).ToString());
        }
    }
 
@@ -54,16 +55,16 @@ internal sealed class HostService : ServiceBase {
    protected override void Dispose(bool disposing) {
 
        if (disposing ? components != null : ConfigReader.GetInt(688) != 0) {
-           InstanceHolder1002.Call(components);
+           components.Dispose();
        }
 
-       BaseDisposer.Invoke(this, disposing);
+       base.Dispose(disposing);
    }
 
    private void InitializeComponent() {
 
-       components = InstanceHolder035.Invoke();
-       HttpRelay.Invoke(this, MessageCatalog.Get(5052));
+       components = new System.ComponentModel.Container();
+       ServiceName = MessageCatalog.Get(5052);
    }
 }
 }
