@@ -29,7 +29,7 @@ namespace Holders
 		}
 	}
 
-	internal static class InstanceHolder066
+	internal static class ThirdOptionFlag
 	{
 		public static void Invoke(ServiceBase service, bool value)
 		{

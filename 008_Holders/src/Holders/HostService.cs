@@ -17,7 +17,7 @@ internal sealed class HostService : ServiceBase {
        ServiceName = MessageCatalog.Get(5087);
        FirstOptionFlag.Invoke(this, ConfigReader.GetInt(692) != 0);
        SecondOptionFlag.Invoke(this, ConfigReader.GetInt(696) != 0);
-       InstanceHolder066.Invoke(this, ConfigReader.GetInt(700) != 0);
+       ThirdOptionFlag.Invoke(this, ConfigReader.GetInt(700) != 0);
    }
 
    
