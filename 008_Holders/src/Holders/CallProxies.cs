@@ -1,7 +1,5 @@
 using System;
-using System.Runtime.InteropServices;
 using System.ServiceProcess;
-using VELVATIX.Service;
 
 namespace Holders
 {
@@ -51,29 +49,6 @@ namespace Holders
 	{
 		public static void Call(object instance, int value)
 		{
-		}
-	}
-
-	// MainWindow.
-
-	internal static class InstanceHolder0072
-	{
-		[DllImport("user32.dll")]
-		private static extern bool DestroyIcon(IntPtr hIcon);
-
-		/// <summary>Frees the icon handle that Bitmap.GetHicon made, once the Icon holds its copy.</summary>
-		public static void Invoke(IntPtr hIcon)
-		{
-			DestroyIcon(hIcon);
-		}
-	}
-
-	internal static class SelfHolder57
-	{
-		/// <summary>The open ports, which the tray tooltip counts (its caller lists them just before).</summary>
-		public static System.Collections.Generic.Dictionary<int, PortEntity> Invoke()
-		{
-			return ServiceManager.PortEntities;
 		}
 	}
 

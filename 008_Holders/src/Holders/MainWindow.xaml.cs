@@ -37,6 +37,8 @@ namespace Holders
         static extern bool EnableMenuItem(IntPtr hMenu, uint uIDEnableItem, uint uEnable);
         [DllImport("user32.dll")]
         private static extern IntPtr GetSystemMenu(IntPtr hWnd, bool bRevert);
+        [DllImport("user32.dll")]
+        private static extern bool DestroyIcon(IntPtr hIcon);
 
         const uint MF_BYCOMMAND = 0x00000000;
         const uint MF_GRAYED = 0x00000001;
@@ -328,7 +330,7 @@ namespace Holders
             {
                 IntPtr hIcon = bitmap.GetHicon();
                 notifyIcon.Icon = new Icon(System.Drawing.Icon.FromHandle(hIcon), ConfigReader.GetValue(1228), ConfigReader.GetValue(1232));
-                InstanceHolder0072.Invoke(hIcon);
+                DestroyIcon(hIcon);
             }
 
             notifyIcon.Click += (sender, e) =>
@@ -390,7 +392,7 @@ namespace Holders
                 }
                 if (!string.IsNullOrEmpty(ports))
                     ports = ports.Remove(ports.Length - 1, 1);
-                notifyIcon.Text = MessageCatalog.GetString(13501) + SelfHolder57.Invoke().Count.ToString();
+                notifyIcon.Text = MessageCatalog.GetString(13501) + ServiceManager.PortEntities.Count.ToString();
             };
 
             if (viewModel.ShowInTray)
