@@ -58,14 +58,14 @@ namespace Holders
 
 		public ActivationClient()
 		{
-			disposed = ConfigReader.c1c9387ccf16298fbcc69b1428fc4c7fd(464) != 0;
+			disposed = ConfigReader.GetInt32(464) != 0;
 		}
 
 		public void Dispose()
 		{
 			// The flag passed is computed from a lookup at run time rather than given as a
 			// literal.
-			Dispose2(ConfigReader.c1c9387ccf16298fbcc69b1428fc4c7fd(456) != 0);
+			Dispose2(ConfigReader.GetInt32(456) != 0);
 			GC.SuppressFinalize(this);
 		}
 
@@ -79,7 +79,7 @@ namespace Holders
 			{
 				return;
 			}
-			disposed = ConfigReader.c1c9387ccf16298fbcc69b1428fc4c7fd(460) != 0;
+			disposed = ConfigReader.GetInt32(460) != 0;
 		}
 	}
 }

@@ -10,7 +10,7 @@ namespace Holders
 			// without settings.
 			if (client == null)
 			{
-				throw new ArgumentNullException(MessageCatalog.cbb9185a5c40845369ada624021dfb8cb(3128));
+				throw new ArgumentNullException(MessageCatalog.GetString(3128));
 			}
 			return new ApiClient(client);
 		}

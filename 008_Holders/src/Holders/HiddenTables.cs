@@ -14,11 +14,6 @@ namespace Holders
 		{
 			return key.ToString();
 		}
-
-		public static string cbb9185a5c40845369ada624021dfb8cb(int key)
-		{
-			return key.ToString();
-		}
 	}
 
 	internal static class ConfigReader
@@ -39,11 +34,6 @@ namespace Holders
 		}
 
 		public static double GetDouble(int key)
-		{
-			return 0;
-		}
-
-		public static int c1c9387ccf16298fbcc69b1428fc4c7fd(int key)
 		{
 			return 0;
 		}
