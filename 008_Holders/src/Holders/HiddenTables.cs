@@ -9,11 +9,6 @@ namespace Holders
 		{
 			return key.ToString();
 		}
-
-		public static string Get(int key)
-		{
-			return key.ToString();
-		}
 	}
 
 	internal static class ConfigReader
@@ -24,11 +19,6 @@ namespace Holders
 		}
 
 		public static int GetInt32(int key)
-		{
-			return 0;
-		}
-
-		public static int GetInt(int key)
 		{
 			return 0;
 		}

@@ -14,10 +14,10 @@ internal sealed class HostService : ServiceBase {
        Runner = null;
        components = null;
        InitializeComponent();
-       ServiceName = MessageCatalog.Get(5087);
-       FirstOptionFlag.Invoke(this, ConfigReader.GetInt(692) != 0);
-       SecondOptionFlag.Invoke(this, ConfigReader.GetInt(696) != 0);
-       ThirdOptionFlag.Invoke(this, ConfigReader.GetInt(700) != 0);
+       ServiceName = MessageCatalog.GetString(5087);
+       FirstOptionFlag.Invoke(this, ConfigReader.GetInt32(692) != 0);
+       SecondOptionFlag.Invoke(this, ConfigReader.GetInt32(696) != 0);
+       ThirdOptionFlag.Invoke(this, ConfigReader.GetInt32(700) != 0);
    }
 
    
@@ -28,7 +28,7 @@ internal sealed class HostService : ServiceBase {
            Runner = new JobRunner();
        }
        catch (Exception ex) {
-           Trace.WriteLine(MessageCatalog.Get(276) + ": " + ex, ((LogLevel)ConfigReader.GetInt(676)).ToString());
+           Trace.WriteLine(MessageCatalog.GetString(276) + ": " + ex, ((LogLevel)ConfigReader.GetInt32(676)).ToString());
            throw;
        } 
    }
@@ -44,17 +44,17 @@ internal sealed class HostService : ServiceBase {
            // Cleared after stopping so a repeated OnStop does not stop the same runner again.
            Runner = null;
 
-           InstanceHolder071.Call(InstanceHolder130.Invoke(), ConfigReader.GetInt(680));
+           InstanceHolder071.Call(InstanceHolder130.Invoke(), ConfigReader.GetInt32(680));
        }
        catch (Exception ex) {
-           Trace.WriteLine(MessageCatalog.Get(276) + ": " + ex, ((LogLevel)ConfigReader.GetInt(684)).ToString());
+           Trace.WriteLine(MessageCatalog.GetString(276) + ": " + ex, ((LogLevel)ConfigReader.GetInt32(684)).ToString());
        }
    }
 
    
    protected override void Dispose(bool disposing) {
 
-       if (disposing ? components != null : ConfigReader.GetInt(688) != 0) {
+       if (disposing ? components != null : ConfigReader.GetInt32(688) != 0) {
            components.Dispose();
        }
 
@@ -64,7 +64,7 @@ internal sealed class HostService : ServiceBase {
    private void InitializeComponent() {
 
        components = new System.ComponentModel.Container();
-       ServiceName = MessageCatalog.Get(5052);
+       ServiceName = MessageCatalog.GetString(5052);
    }
 }
 }
