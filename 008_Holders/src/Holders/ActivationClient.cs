@@ -65,7 +65,7 @@ namespace Holders
 		{
 			// The flag passed is computed from a lookup at run time rather than given as a
 			// literal.
-			Dispose2(ConfigReader.GetInt32(456) != 0);
+			Dispose(ConfigReader.GetInt32(456) != 0);
 			GC.SuppressFinalize(this);
 		}
 
@@ -73,7 +73,7 @@ namespace Holders
 		/// Once disposed is set, later calls return immediately, so repeated Dispose calls do
 		/// nothing further here.
 		/// </summary>
-		protected void Dispose2(bool disposing)
+		private void Dispose(bool disposing)
 		{
 			if (disposed)
 			{
