@@ -73,7 +73,7 @@ namespace Holders
             }
         }
 
-        public sealed class SilentDownloadHandler : CefSharp.Handler.DownloadHandler
+        public sealed class SaveAsDownloadHandler : CefSharp.Handler.DownloadHandler
         {
             public void OnBeforeDownload(CefSharp.IWebBrowser chromiumWebBrowser, CefSharp.DownloadItem downloadItem, CefSharp.IBeforeDownloadCallback callback)
             {
@@ -281,7 +281,7 @@ namespace Holders
 
             SourceInitialized += frmMain_SourceInitialized;
             InitializeComponent();
-            _createDesktopShortcut();
+            CreateDesktopShortcut();
 
             #region set app title
             this.Title = this.Title + MessageCatalog.GetString(7896) + localVersion;
@@ -441,7 +441,7 @@ namespace Holders
 
         private void LoadCustomOnlineMapItems(string url, string category)
         {
-            string str_error = "";
+            string error = "";
             string configFile = "";
             string dataFile = "";
             string mapKey = "";
@@ -472,7 +472,7 @@ namespace Holders
                         folder = Path.GetDirectoryName(appPath);
                         folder = folder + CacheFolderSource.Invoke();
                         string mapName = onlineMapNode.Name.Value;
-                        str_error = ServiceManager.CreateService(mapName, ConfigReader.GetValue(740), mapName, MessageCatalog.GetString(5236),
+                        error = ServiceManager.CreateService(mapName, ConfigReader.GetValue(740), mapName, MessageCatalog.GetString(5236),
                             ConfigReader.GetValue(744) != 0, ConfigReader.GetValue(748) != 0, ConfigReader.GetValue(752) != 0,
                             (VisualStyle)Enum.Parse(typeof(VisualStyle), MessageCatalog.GetString(5243), true), null);
 
@@ -587,10 +587,10 @@ namespace Holders
             }
         }
 
-        private void _createDesktopShortcut()
+        private void CreateDesktopShortcut()
         {
             IWshRuntimeLibrary.WshShell shell = new IWshRuntimeLibrary.WshShell(); //Create a new WshShell Interface
-            IWshRuntimeLibrary.IWshShortcut Shortcut;
+            IWshRuntimeLibrary.IWshShortcut shortcut;
 
             string desktopFolder = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
             string shortcutFilePath = desktopFolder + MessageCatalog.GetString(5774);
@@ -602,11 +602,11 @@ namespace Holders
 
             if (!File.Exists(shortcutFilePath))
             {
-                Shortcut = (IWshRuntimeLibrary.IWshShortcut)shell.CreateShortcut(shortcutFilePath);
-                Shortcut.TargetPath = System.Windows.Forms.Application.ExecutablePath;
-                Shortcut.WorkingDirectory = System.Windows.Forms.Application.StartupPath;
-                Shortcut.Description = MessageCatalog.GetString(5867);
-                Shortcut.Save();
+                shortcut = (IWshRuntimeLibrary.IWshShortcut)shell.CreateShortcut(shortcutFilePath);
+                shortcut.TargetPath = System.Windows.Forms.Application.ExecutablePath;
+                shortcut.WorkingDirectory = System.Windows.Forms.Application.StartupPath;
+                shortcut.Description = MessageCatalog.GetString(5867);
+                shortcut.Save();
             }
         }
 
