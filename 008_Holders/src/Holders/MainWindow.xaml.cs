@@ -428,7 +428,7 @@ namespace Holders
             DisableCloseButton();
         }
 
-        protected void DisableCloseButton()
+        private void DisableCloseButton()
         {
             if (hWnd == null)
                 throw new InvalidOperationException("The window has not yet been completely initialized");

@@ -23,7 +23,7 @@ internal sealed class NewLicenseEmptyKeyException : Exception
 	/// <summary>
 	/// This is needed with [Serializable] so the exception can be rebuilt when deserialized.
 	/// </summary>
-	protected NewLicenseEmptyKeyException(SerializationInfo info, StreamingContext context)
+	private NewLicenseEmptyKeyException(SerializationInfo info, StreamingContext context)
 		: base(info, context)
 	{
 	}
