@@ -1,4 +1,3 @@
-using System;
 using System.ServiceProcess;
 
 namespace Holders
