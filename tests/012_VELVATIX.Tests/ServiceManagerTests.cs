@@ -6,8 +6,8 @@ using Xunit;
 
 namespace VELVATIX.Tests
 {
-	// H3 starts behind the program's licence check: these tests begin where the licensed window
-	// turns each custom online map into a service.
+	// Services are made behind the program's licence check: these tests begin where the licensed
+	// window turns each custom online map into a service.
 	public class ServiceManagerTests
 	{
 		private static string Add(string name, string origin, int port)
