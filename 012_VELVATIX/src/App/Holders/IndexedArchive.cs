@@ -140,7 +140,7 @@ namespace App.Holders
                     // The 32-bit value 0xFFFFFFFF means the real local header offset is in the
                     // Zip64 extra field, whose first 4 bytes are its tag and size, so the 64-bit
                     // value sits at position 4.
-                    if ((int)localHeaderOffset != -1)
+                    if (localHeaderOffset != 0xFFFFFFFF)
                     {
                         headerOffset = localHeaderOffset;
                     }
@@ -212,7 +212,7 @@ namespace App.Holders
                 int countvalue = maximageblocksize;
                 if (countvalue == 0)
                 {
-                    long remaining = (long)ri.DataLength - offset;
+                    long remaining = ri.DataLength - offset;
                     if (remaining < 0 || remaining > int.MaxValue)
                     {
                         throw new InvalidOperationException(InvalidGDBFileString);
@@ -281,7 +281,7 @@ namespace App.Holders
                         }
                         // 0xFFFFFFFF here means the size is in a Zip64 field, which this reader
                         // does not parse.
-                        if ((int)uncompressedSize == -1)
+                        if (uncompressedSize == 0xFFFFFFFF)
                         {
                             throw new InvalidOperationException(InvalidGDBFileString);
                         }
