@@ -55,11 +55,11 @@ namespace App.Holders
             {
                 // FileShare.ReadWrite lets the package stay open while other processes write it.
                 FileStream fileGDBStream = new FileStream(GDBFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-                Dictionary<string, EntryInfo> localFileGDBInterface = new Dictionary<string, EntryInfo>();
+                Dictionary<string, EntryInfo> localRecordDictionary = new Dictionary<string, EntryInfo>();
                 // The stream is closed if indexing fails, so a bad file does not stay locked.
                 try
                 {
-                    ProcessGDBIndex(fileGDBStream, localFileGDBInterface);
+                    ProcessGDBIndex(fileGDBStream, localRecordDictionary);
                 }
                 catch
                 {
@@ -69,7 +69,7 @@ namespace App.Holders
                 // The stream that was used for indexing becomes the first pooled stream for later
                 // reads.
                 this._fileStreamStack.Push(fileGDBStream);
-                this._recordDictionary = localFileGDBInterface;
+                this._recordDictionary = localRecordDictionary;
                 this._currentGDBFile = GDBFile;
                 this._isInitialized = true;
             }
