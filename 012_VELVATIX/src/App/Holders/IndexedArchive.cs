@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Threading;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 
@@ -257,11 +256,8 @@ namespace App.Holders
             // DataLength are written, so a thread that sees true also sees the offsets.
             if (ri.IsHeaderRead == false)
             {
-                object recordLock = ri.LockObject;
-                bool lockAquired = false;
-                try
+                lock (ri.LockObject)
                 {
-                    Monitor.Enter(recordLock, ref lockAquired);
                     if (ri.IsHeaderRead == false)
                     {
                         byte[] localHeader = GetBytesCore(fileGDBStream, ri.HeaderOffset, 30);
@@ -294,11 +290,6 @@ namespace App.Holders
                         ri.DataLength = uncompressedSize;
                         ri.IsHeaderRead = true;
                     }
-                }
-                finally
-                {
-                    if (lockAquired)
-                        Monitor.Exit(recordLock);
                 }
             }
         }
