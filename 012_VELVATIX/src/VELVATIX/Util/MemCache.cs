@@ -85,18 +85,12 @@ namespace VELVATIX.Util
             StringBuilder stringBuilder = new StringBuilder();
             // Each date part reads DateTime.Now again, so a call that crosses a second or minute
             // boundary can mix parts from two moments.
-            DateTime now = DateTime.Now;
-            stringBuilder.Append(now.Year);
-            now = DateTime.Now;
-            stringBuilder.Append(now.Month.ToString("00"));
-            now = DateTime.Now;
-            stringBuilder.Append(now.Day.ToString("00"));
-            now = DateTime.Now;
-            stringBuilder.Append(now.Hour.ToString("00"));
-            now = DateTime.Now;
-            stringBuilder.Append(now.Minute.ToString("00"));
-            now = DateTime.Now;
-            stringBuilder.Append(now.Second.ToString("00"));
+            stringBuilder.Append(DateTime.Now.Year);
+            stringBuilder.Append(DateTime.Now.Month.ToString("00"));
+            stringBuilder.Append(DateTime.Now.Day.ToString("00"));
+            stringBuilder.Append(DateTime.Now.Hour.ToString("00"));
+            stringBuilder.Append(DateTime.Now.Minute.ToString("00"));
+            stringBuilder.Append(DateTime.Now.Second.ToString("00"));
             // Parts are zero-padded to two digits, so month 1 with day 11 and month 11 with day 1
             // give "0111" and "1101". The key only changes once per second.
             PortRegistry.Ports[port].Host.Services[servicename].MemcachedValidKey = stringBuilder.ToString();
@@ -109,7 +103,7 @@ namespace VELVATIX.Util
         {
             // Requires _Client to be set, and Shutdown sets it to null. The result of the flush is
             // ignored.
-            bool flag = _Client.FlushAll();
+            _Client.FlushAll();
         }
 
         public void Shutdown()
