@@ -19,9 +19,8 @@ namespace VELVATIX.Util
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
             // A value that is not an Enum throws InvalidCastException here, and a null value
-            // throws on the ToString call below.
-            Enum enumValue = (Enum)value;
-            return enumValue.ToString();
+            // throws on the ToString call.
+            return ((Enum)value).ToString();
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
