@@ -43,7 +43,7 @@ namespace Activation
         /// Returns true for an empty string. It returns false only when the text is exactly "Not
         /// Applicable".
         /// </summary>
-        private bool IsValidDepartment(string str)
+        private bool IsVolumeSerialNumber(string str)
         {
             if (string.IsNullOrEmpty(str))
                 return true;
@@ -54,7 +54,7 @@ namespace Activation
         /// The separator is stripped before the length check, so the same input gives the same
         /// result with or without separators.
         /// </summary>
-        private bool IsValidInstallDate(string str)
+        private bool IsMacAddress(string str)
         {
             string strStripped = str.Replace(MessageCatalog.GetString(900), "");
             if ((strStripped.Length < FeatureFlags.GetInt32(184) ? 1 : 0) == FeatureFlags.GetInt32(188))
@@ -242,7 +242,7 @@ namespace Activation
             {
                 MessageBox.Show(MessageCatalog.GetString(1929), strTitle, (MessageBoxButton)FeatureFlags.GetInt32(320), (MessageBoxImage)FeatureFlags.GetInt32(324));
             }
-            else if ((IsValidDepartment(departmentTextBox.Text.Trim()) ? 1 : 0) == FeatureFlags.GetInt32(328))
+            else if ((IsVolumeSerialNumber(departmentTextBox.Text.Trim()) ? 1 : 0) == FeatureFlags.GetInt32(328))
             {
                 MessageBox.Show(MessageCatalog.GetString(2000), strTitle, (MessageBoxButton)FeatureFlags.GetInt32(332), (MessageBoxImage)FeatureFlags.GetInt32(336));
             }
@@ -254,7 +254,7 @@ namespace Activation
             {
                 MessageBox.Show(MessageCatalog.GetString(2158), strTitle, (MessageBoxButton)FeatureFlags.GetInt32(352), (MessageBoxImage)FeatureFlags.GetInt32(356));
             }
-            else if ((IsValidInstallDate(installDateTextBox.Text.Trim()) ? 1 : 0) == FeatureFlags.GetInt32(360))
+            else if ((IsMacAddress(installDateTextBox.Text.Trim()) ? 1 : 0) == FeatureFlags.GetInt32(360))
             {
                 MessageBox.Show(MessageCatalog.GetString(2158), strTitle, (MessageBoxButton)FeatureFlags.GetInt32(364), (MessageBoxImage)FeatureFlags.GetInt32(368));
             }
