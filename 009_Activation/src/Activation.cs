@@ -45,11 +45,11 @@ namespace Activation
 
         public void Dispose()
         {
-            this.Dispose2(FeatureFlags.GetValue(456) != 0);
+            this.Dispose(FeatureFlags.GetValue(456) != 0);
             GC.SuppressFinalize(this);
         }
 
-        protected void Dispose2(bool disposing)
+        protected void Dispose(bool disposing)
         {
             // Makes repeated Dispose calls no-ops once the flag is set.
             if (this.disposed) { return; }
