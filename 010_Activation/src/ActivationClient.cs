@@ -53,7 +53,7 @@ namespace Activation
         public void Dispose()
         {
             // Passing true marks a call from user code, so managed resources may be released.
-            Dispose2(true);
+            Dispose(true);
             // Stops the runtime from queuing a finalizer for this instance, since cleanup already
             // ran.
             GC.SuppressFinalize(this);
@@ -63,7 +63,7 @@ namespace Activation
         /// Disposal method
         /// </summary>
         /// <param name="disposing">true if managed resources should be disposed, false if not</param>
-        protected void Dispose2(bool disposing)
+        protected void Dispose(bool disposing)
         {
             if (!disposed)
             {
