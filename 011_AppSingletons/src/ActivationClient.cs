@@ -44,12 +44,12 @@ namespace App.Singletons {
 		}
 
 		public void Dispose() {
-			this.Dispose2(FeatureFlags.Get(456) != 0);
-			// Runs on every Dispose call, even when Dispose2 returned early.
+			this.Dispose(FeatureFlags.Get(456) != 0);
+			// Runs on every Dispose call, even when Dispose(bool) returned early.
 			GC.SuppressFinalize(this);
 		}
 
-		protected void Dispose2(bool disposing) {
+		protected void Dispose(bool disposing) {
 			// Once disposed is set, later calls do nothing.
 			if (this.disposed) {
 				return;
